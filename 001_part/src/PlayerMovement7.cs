@@ -1,0 +1,491 @@
+using UnityEngine;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+/// <summary>
+/// Same controller for another level, but with no laser: shoot is never set by touch, and there is
+/// no shoot button. The unlock key is "levelunlock6" and the fader is Fading5.
+/// </summary>
+[System.Serializable]
+public class PlayerMovement7 : MonoBehaviour
+{
+	public float jumpSpeed;
+	public float grav;
+	public float vSpeed;
+	public float runSpeed;
+	/// <summary>
+	/// Run state: 3 idle until Changestart, 0 waiting for a tap, 1 running, 2 finished, 4 dead or
+	/// leaving, 5 sinking.
+	/// </summary>
+	public int start;
+	public object jCheck;
+	public bool jump;
+	public bool slide;
+	public bool sliding;
+	public bool shoot;
+	/// <summary>
+	/// 1 on the ground, 2 in the air. delay reaching 3 allows one boost.
+	/// </summary>
+	public int jumpState;
+	public int delay;
+	public int finished;
+	public int pause;
+	public AudioClip[] audios;
+	public int levelcheck;
+	public int levelunlock;
+	public string level;
+	private Vector3 vel;
+	private ParticleEmitter emitter;
+	private SpriteRenderer spriteren;
+	private GameObject Fader;
+	public Animator anim;
+	public CharacterController controller;
+	public GUIStyle menu;
+	public GUIStyle nextlevel;
+	public GUIStyle levelcompleted;
+	public GUIStyle jumpbut;
+	public GUIStyle shootbut;
+	public GUIStyle startbut;
+	public GUIStyle boostbut;
+	public GUIStyle slidebut;
+	public GUIStyle suicidebut;
+	public Vector3 forward;
+	public int seconds;
+	public int secondssliding;
+	public GUIStyle textStyle;
+	public object forwardDirection;
+	public object down;
+	public Rect rect;
+	public Rect rectslide;
+	public Rect rectleft;
+	public Transform Laser;
+	public Transform gun;
+	public int side;
+	public int height;
+	public int tapCount;
+	public int frameCounter;
+	public UnityScript.Lang.Array frameTimesArray;
+	public float framesSum;
+	public float avgFrameTime;
+	public LineRenderer line;
+	[System.NonSerialized]
+	public static int sounds;
+	public int startSoundPlayed;
+	
+	public PlayerMovement7()
+	{
+		jumpSpeed = (float) 19;
+		grav = (float) 60;
+		start = 3;
+		level = string.Empty;
+		vel = Vector3.zero;
+	}
+	
+	public virtual void Start()
+	{
+		anim = ((Animator) (GetComponent(typeof(Animator))) );
+		controller = ((CharacterController) (GetComponent(typeof(CharacterController))) );
+		forward = transform.TransformDirection(Vector3.right);
+		forwardDirection = transform.TransformDirection(Vector3.right);
+		down = transform.TransformDirection(Vector3.down);
+		// Columns of width/5.6 and rows of height/4. For example, 1120x640 gives side 200 and
+		// height 160.
+		side = (int) ((float) Screen.width / (float) 5.6);
+		height = (int) ((float) Screen.height / (float) 4);
+		rect = new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		rectslide = new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		rectleft = new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		frameTimesArray = new UnityScript.Lang.Array();
+		line = ((LineRenderer) (GetComponent(typeof(LineRenderer))) );
+		sounds = PlayerPrefs.GetInt("soundson", 1);
+		emitter = ((ParticleEmitter) (GetComponent(typeof(ParticleEmitter))) );
+		spriteren = ((SpriteRenderer) (GetComponent(typeof(SpriteRenderer))) );
+		Fader = ((GameObject) (GameObject.FindGameObjectWithTag("Fade")) );
+	}
+	
+	/// <summary>
+	/// Only jump and slide zones are read here, so the laser can't fire in this level.
+	/// </summary>
+	public virtual void Touchcheck()
+	{
+		if (jump)
+		{
+			jump = false;
+		}
+		if (shoot)
+		{
+			shoot = false;
+		}
+		tapCount = Input.touchCount;
+		if ((int) tapCount == 0 && slide)
+		{
+			slide = false;
+		}
+		for (int i = 0; i < tapCount; ++i)
+		{
+			Touch t = Input.GetTouch(i);
+			if (rect.Contains(t.position) && (int) t.phase == (int) TouchPhase.Began)
+			{
+				jump = true;
+			}
+			if (rectslide.Contains(t.position))
+			{
+				if ((int) t.phase == (int) TouchPhase.Began)
+				{
+					slide = true;
+				}
+				if ((int) t.phase == (int) TouchPhase.Ended)
+				{
+					slide = false;
+				}
+			}
+		}
+	}
+	
+	public virtual void Update()
+	{
+		// Input is ignored while dead or leaving.
+		if ((int) start != 4)
+		{
+			Touchcheck();
+		}
+		++frameCounter;
+		frameCounter = (int) ((int) frameCounter % (int) 30);
+		frameTimesArray[frameCounter] = Time.deltaTime;
+		framesSum = 0;
+		// The average stays 0 until 30 samples exist, so nothing moves before then. Slot 0 is
+		// skipped, yet the sum is still divided by 30.
+		if ((int) frameTimesArray.length == (int) 30)
+		{
+			for (int frame = 1; frame < frameTimesArray.length; ++frame)
+			{
+				float t = RuntimeServices.UnboxSingle(frameTimesArray[frame]);
+				framesSum += t;
+			}
+		}
+		avgFrameTime = (float) ((float) framesSum / (float) 30);
+		// The laser line still times out after 4 frames, though nothing enables it here.
+		if (line.enabled == true)
+		{
+			++seconds;
+			if ((int) seconds == (int) 4)
+			{
+				line.enabled = false;
+				seconds = (int) 0;
+			}
+		}
+		if ((int) start == (int) 0)
+		{
+			vSpeed = (float) 0;
+			runSpeed = (float) 0;
+			if (jump)
+			{
+				start = (int) 1;
+				jump = false;
+				shoot = false;
+			}
+		}
+		if ((int) start == (int) 1)
+		{
+			if ((int) startSoundPlayed == (int) 0)
+			{
+				Playsound(6);
+				startSoundPlayed = (int) 1;
+			}
+			if (runSpeed != 15)
+			{
+				runSpeed = (float) 15;
+			}
+			if (controller.isGrounded)
+			{
+				jumpState = (int) 1;
+				jCheck = true;
+				delay = (int) 0;
+				if (slide)
+				{
+					sliding = true;
+					anim.SetInteger("sliding", (int) 1);
+				}
+				else
+				{
+					anim.SetInteger("sliding", (int) 0);
+					sliding = false;
+				}
+			}
+			if (!controller.isGrounded)
+			{
+				if ((int) pause != (int) 0)
+				{
+					pause = (int) 0;
+				}
+				jumpState = (int) 2;
+				if ((int) delay <= (int) 2)
+				{
+					++delay;
+				}
+			}
+			// A grounded jump gives 19; one boost at 28.5 is allowed once delay reaches 3 in the
+			// air.
+			if (jump)
+			{
+				if ((int) jumpState == (int) 1)
+				{
+					vSpeed = (float) jumpSpeed;
+					jump = false;
+					delay = (int) 3;
+				}
+				if ((int) jumpState == (int) 2)
+				{
+					if (RuntimeServices.ToBool(jCheck))
+					{
+						if ((int) delay == (int) 3)
+						{
+							Playsound(1);
+							anim.SetBool("rocket", true);
+							vSpeed = (float) ((float) jumpSpeed * (float) 1.5);
+							jCheck = false;
+							jump = false;
+						}
+					}
+				}
+			}
+		}
+		if ((int) start == (int) 2)
+		{
+			runSpeed = (float) 0;
+		}
+		if ((int) start == (int) 4)
+		{
+			vSpeed = (float) 0;
+			runSpeed = (float) 0;
+			jump = false;
+			shoot = false;
+		}
+		if ((int) start == (int) 5)
+		{
+			vSpeed = (float) -5;
+			runSpeed = (float) 0;
+			jump = false;
+			shoot = false;
+		}
+		// Gravity stops below -20, which caps the fall speed. In state 4 the player hangs still.
+		if (!(vSpeed < -20) && (int) start != 4)
+		{
+			vSpeed -= grav * avgFrameTime;
+		}
+		vel.y = vSpeed;
+		vel.x = runSpeed;
+		controller.Move(vel * avgFrameTime);
+	}
+	
+	public virtual void OnGUI()
+	{
+		if ((int) start == 0)
+		{
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			{
+				Application.LoadLevel("MainMenu");
+			}
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, startbut))
+			{
+			}
+		}
+		if ((int) start == 1)
+		{
+			if ((int) delay == (int) 3)
+			{
+				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, boostbut))
+				{
+				}
+			}
+			else
+			{
+				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, jumpbut))
+				{
+				}
+			}
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, slidebut))
+			{
+			}
+			// Give-up button that kills the player at once.
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.25), (float) ((float) height * (float) 0.2), (float) ((float) ((int) side) * (float) 0.3), (float) ((float) ((int) height) * (float) 0.4)), string.Empty, suicidebut))
+			{
+				StartCoroutine(Death());
+			}
+		}
+		if ((int) start == 2)
+		{
+			// The unlock is only written when the saved value is no higher than levelcheck, so it
+			// is never lowered.
+			int rk = (int) PlayerPrefs.GetInt("levelunlock6");
+			if ((int) rk <= (int) levelcheck)
+			{
+				PlayerPrefs.SetInt("levelunlock6", (int) levelunlock);
+			}
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, nextlevel))
+			{
+				((Fading5) Fader.GetComponent(typeof(Fading5))).next();
+				// Freezes input and motion while the fade runs.
+				start = (int) 4;
+			}
+			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			{
+				Application.LoadLevel("MainMenu");
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Mouse version of Touchcheck. It is not called from this class.
+	/// </summary>
+	public virtual void Triggercheck()
+	{
+		if (jump)
+		{
+			jump = false;
+		}
+		if (shoot)
+		{
+			shoot = false;
+		}
+		if (slide)
+		{
+			slide = false;
+		}
+		if (Input.GetMouseButtonDown(0) && rect.Contains(Input.mousePosition))
+		{
+			jump = true;
+		}
+		if (Input.GetMouseButtonDown(0) && rectslide.Contains(Input.mousePosition))
+		{
+			slide = true;
+		}
+		if (Input.GetMouseButtonDown(0) && rectleft.Contains(Input.mousePosition))
+		{
+			shoot = true;
+		}
+	}
+	
+	public virtual void FixedUpdate()
+	{
+		if ((int) start == (int) 0)
+		{
+			anim.SetBool("rocket", false);
+			anim.SetBool("jumping", false);
+			anim.SetFloat("speed", (float) 0);
+		}
+		if ((int) start == (int) 1)
+		{
+			if (controller.isGrounded)
+			{
+				anim.SetFloat("speed", (float) (double) (float) 2);
+				anim.SetBool("rocket", false);
+				anim.SetBool("jumping", false);
+			}
+			if (!controller.isGrounded)
+			{
+				anim.SetInteger("sliding", 0);
+				anim.SetBool("jumping", true);
+			}
+		}
+		if ((int) start == (int) 2)
+		{
+			anim.SetBool("winning", true);
+		}
+	}
+	
+	/// <summary>
+	/// audionum indexes audios; indices 1 to 7 are used here, so the array needs at least 8 clips.
+	/// </summary>
+	public virtual void Playsound(int audionum)
+	{
+		if ((int) sounds == (int) 1)
+		{
+			audio.clip = audios[audionum];
+			audio.Play();
+		}
+	}
+	
+	/// <summary>
+	/// Hides the sprite, plays the death effect and sound, then fades out after one second.
+	/// </summary>
+	public virtual IEnumerator Death()
+	{
+		spriteren.enabled = false;
+		emitter.emit = true;
+		start = (int) 4;
+		Playsound(3);
+		Debug.Log("Death");
+		yield return new WaitForSeconds((float) 1);
+		((Fading5) Fader.GetComponent(typeof(Fading5))).exp();
+	}
+	
+	public virtual void Changestart()
+	{
+		start = (int) 0;
+	}
+	
+	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
+	{
+		if (hit.gameObject.tag == "Stop")
+		{
+			pause = (int) 1;
+			anim.SetFloat("speed", (float) 0);
+			anim.SetBool("jumping", false);
+			anim.SetBool("rocket", false);
+		}
+		if (hit.gameObject.tag == "Death")
+		{
+			StartCoroutine(Death());
+			((Transform) hit.transform).SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+		}
+		if (hit.gameObject.tag == "FallingDeath")
+		{
+			Debug.Log("FD");
+			// A fall death fades out at once with no effect.
+			start = (int) 4;
+			((Fading5) Fader.GetComponent(typeof(Fading5))).exp();
+		}
+		if (hit.gameObject.tag == "bullet")
+		{
+			StartCoroutine(Death());
+			Destroy(hit.gameObject);
+		}
+		if (hit.gameObject.tag == "Enemy")
+		{
+			Playsound(5);
+			// Stomp bounce of 10; the enemy is told it was "Jumped".
+			vSpeed = (float) 10;
+			anim.SetBool("rocket", false);
+			hit.gameObject.SendMessage("Jumped", gameObject, SendMessageOptions.DontRequireReceiver);
+		}
+		if (hit.gameObject.tag == "Finish")
+		{
+			Playsound(7);
+			start = (int) 2;
+			finished = (int) 1;
+			anim.SetInteger("sliding", (int) 0);
+			anim.SetBool("levelfinished", true);
+		}
+	}
+	
+	/// <summary>
+	/// Sends "Restart" to all "Enemy" and "Death" objects.
+	/// </summary>
+	public virtual void Restart()
+	{
+		GameObject[] Enemy = (GameObject[]) (null);
+		GameObject[] Red = (GameObject[]) (null);
+		Enemy = (GameObject[]) GameObject.FindGameObjectsWithTag("Enemy");
+		Red = (GameObject[]) GameObject.FindGameObjectsWithTag("Death");
+		for (int j = 0; j < Enemy.Length; ++j)
+		{
+			Enemy[j].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
+		}
+		for (int k = 0; k < Red.Length; ++k)
+		{
+			Red[k].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
