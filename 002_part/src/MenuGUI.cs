@@ -159,9 +159,9 @@ public class MenuGUI : MonoBehaviour {
                 if (GUI.Button(new Rect(W * 11.75f, H * 5.2f, W * 1, H * 0.75f), string.Empty, m0))
                 {
                     // Rereads the stored value, writes the opposite, then reads it back. This
-                    // keeps the static flag equal to what is on disk. A missing key reads as 0
-                    // here and so becomes 1.
-                    music = PlayerPrefs.GetInt("musicon");
+                    // keeps the static flag equal to what is on disk. A missing key reads as 1,
+                    // as in Awake, and so becomes 0.
+                    music = PlayerPrefs.GetInt("musicon", 1);
                     if (music == 0)
                     {
                         PlayerPrefs.SetInt("musicon", 1);
@@ -177,7 +177,7 @@ public class MenuGUI : MonoBehaviour {
             {
                 if (GUI.Button(new Rect(W * 11.75f, H * 5.2f, W * 1, H * 0.75f), string.Empty, m1))
                 {
-                    music = PlayerPrefs.GetInt("musicon");
+                    music = PlayerPrefs.GetInt("musicon", 1);
                     if (music == 0)
                     {
                         PlayerPrefs.SetInt("musicon", 1);
@@ -195,7 +195,7 @@ public class MenuGUI : MonoBehaviour {
             {
                 if (GUI.Button(new Rect(W * 11.75f, H * 4.5f, W * 1, H * 0.75f), string.Empty, s0))
                 {
-                    sounds = PlayerPrefs.GetInt("soundson");
+                    sounds = PlayerPrefs.GetInt("soundson", 1);
                     if (sounds == 0)
                     {
                         PlayerPrefs.SetInt("soundson", 1);
@@ -211,7 +211,7 @@ public class MenuGUI : MonoBehaviour {
             {
                 if (GUI.Button(new Rect(W * 11.75f, H * 4.5f, W * 1, H * 0.75f), string.Empty, s1))
                 {
-                    sounds = PlayerPrefs.GetInt("soundson");
+                    sounds = PlayerPrefs.GetInt("soundson", 1);
                     if (sounds == 0)
                     {
                         PlayerPrefs.SetInt("soundson", 1);
