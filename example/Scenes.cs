@@ -43,7 +43,7 @@ public static class Scenes
         Box("Stop platform", 21.5f, -1, 3, 2, "Stop");
         Box("Ground", 42.5f, -1, 39, 2);
         Hazard<NailHazard>("Nail", 35.5f, "Enemy");
-        GameObject barrel = Box("Barrel", 50.5f, 1, 1, 2);
+        GameObject barrel = Box("Barrel", 50.5f, 1, 1, 2, "Enemy");
         barrel.layer = 11;
         barrel.AddComponent<Animator>();
         barrel.AddComponent<Barrell>();
