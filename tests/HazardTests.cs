@@ -58,9 +58,7 @@ public class HazardTests
     public void NailHazardsAndBarrelDieAndComeBack()
     {
         Play.Start("11");
-        Play.Do("wait 1.2", "tap 1000 80");
-        Play.RunTo(19.5f);
-        Play.Do("tap 1000 80");
+        Play.JumpAt(19.5f);
         Play.RunTo(37);
         Assert.Equal(2, Play.Param("Nail", "Death"));
         Assert.False(Play.Get<Collider>("Nail - low").enabled);

@@ -44,12 +44,7 @@ public class LevelTests
     public void FallingIntoTheGapReloadsTheLevel()
     {
         Play.Start("11");
-        Play.Do("wait 1.2", "tap 1000 80");
-        foreach (float x in new[] { 19.5f, 31, 46 })
-        {
-            Play.RunTo(x);
-            Play.Do("tap 1000 80");
-        }
+        Play.JumpAt(19.5f, 31, 46);
         Play.RunTo(64);
         Play.Do("wait 0.3");
         Assert.Contains("FD", Play.Log);
@@ -83,9 +78,7 @@ public class LevelTests
     public void LaserZapsLayer11OnlyForPlayerMovement2AndAnyLayerForPlayerMovement6()
     {
         Play.Start("11");
-        Play.Do("wait 1.2", "tap 1000 80");
-        Play.RunTo(19.5f);
-        Play.Do("tap 1000 80");
+        Play.JumpAt(19.5f);
         Play.RunTo(30);
         Play.Do("tap 100 80");
         Assert.True(Play.Get<Collider>("Nail").enabled);
@@ -94,9 +87,7 @@ public class LevelTests
         Assert.True(Play.Get<LineRenderer>("Player").enabled);
 
         Play.Start("41");
-        Play.Do("wait 1.2", "tap 1000 80");
-        Play.RunTo(19.5f);
-        Play.Do("tap 1000 80");
+        Play.JumpAt(19.5f);
         Play.RunTo(30);
         Play.Do("tap 100 80");
         Assert.False(Play.Get<Collider>("Nail").enabled);

@@ -57,17 +57,25 @@ public static class Play
         for (int i = 0; i < seconds * 60 && Player.transform.position.x < x; i++) Engine.Frame();
     }
 
-    // Waits for the fader, starts the run, and jumps at the Stop platform and before each obstacle.
-    public static void ToFinish(float jumpX = 1000, float jumpY = 80)
+    // Waits for the fader, starts the run, and taps jump as the player reaches each x.
+    public static void JumpAt(params float[] xs) { JumpAt(1000, 80, xs); }
+
+    static void JumpAt(float jumpX, float jumpY, float[] xs)
     {
         Do("wait 1.2");
         Engine.Tap(jumpX, jumpY);
-        foreach (float x in new[] { 19.5f, 31, 46, 58, 76 })
+        foreach (float x in xs)
         {
             RunTo(x);
             Engine.Frame();
             Engine.Tap(jumpX, jumpY);
         }
+    }
+
+    // Jumps off the Stop platform and over each obstacle to the Finish.
+    public static void ToFinish(float jumpX = 1000, float jumpY = 80)
+    {
+        JumpAt(jumpX, jumpY, new[] { 19.5f, 31, 46, 58, 76 });
         RunTo(109.4f);
         Do("wait 0.5");
     }

@@ -32,12 +32,7 @@ public class RuleTests
         Assert.Equal(true, Play.Param("Player", "rocket"));
 
         Play.Start("11");
-        Play.Do("wait 1.2", "tap 1000 80");
-        foreach (float x in new[] { 19.5f, 31, 46 })
-        {
-            Play.RunTo(x);
-            Play.Do("tap 1000 80");
-        }
+        Play.JumpAt(19.5f, 31, 46);
         CharacterController controller = Play.Get<CharacterController>("Player");
         for (int i = 0; i < 120 && (controller.isGrounded || Play.Player.transform.position.x < 60); i++) Engine.Frame();
         Play.Do("tap 1000 80");
