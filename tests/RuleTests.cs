@@ -60,6 +60,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void SlideLastsWhileTheFingerIsHeld()
+    {
+        Play.Start("41");
+        Play.Do("wait 1.2", "tap 1000 80", "hold 780 80", "wait 0.5");
+        Assert.Equal(1, Play.Param("Player", "sliding"));
+        Play.Do("release", "wait 0.1");
+        Assert.Equal(0, Play.Param("Player", "sliding"));
+    }
+
+    [Fact]
     public void FinishingDoesNotLowerAHigherUnlock()
     {
         Play.Start("1", "levelunlock1=5");

@@ -37,13 +37,13 @@ namespace UnityEngine
         public void Move(Vector3 motion)
         {
             isGrounded = false;
-            List<Collider> hits = new List<Collider>();
+            List<Collider> hits = new List<Collider>(), solids = Physics.Solids();
             for (int axis = 0; axis < 2; axis++)
             {
                 float step = motion[axis], dir = Math.Sign(step);
                 if (step == 0) continue;
                 List<Collider> blockers = new List<Collider>();
-                foreach (Collider other in Physics.Solids())
+                foreach (Collider other in solids)
                 {
                     if (other == this || !Overlaps(other, axis)) continue;
                     // How far this box can go along the axis before it meets the other one.
@@ -131,6 +131,7 @@ namespace UnityEngine
         // Moves each rigidbody by its velocity; OnCollisionEnter on touching a solid collider.
         internal static void Step()
         {
+            List<Collider> solids = Solids();
             foreach (GameObject o in Engine.objects.ToArray())
             {
                 Rigidbody body = o.GetComponent<Rigidbody>();
@@ -138,9 +139,9 @@ namespace UnityEngine
                 o.transform.position = o.transform.position + body.velocity * Time.deltaTime;
                 Collider own = o.collider;
                 if (own == null || !own.Live) continue;
-                foreach (Collider other in Solids())
+                foreach (Collider other in solids)
                 {
-                    if (other == own) continue;
+                    if (other == own || !other.Live) continue;
                     if (!own.Overlaps(other)) { own.touching.Remove(other); continue; }
                     if (own.touching.Add(other))
                         o.SendMessage("OnCollisionEnter", new Collision { collider = other }, SendMessageOptions.DontRequireReceiver);
