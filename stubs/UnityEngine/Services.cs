@@ -73,9 +73,11 @@ namespace UnityEngine
             return Values().TryGetValue(key, out value) ? value : defaultValue;
         }
 
+        // The file is written only when a value changes (the finished screens set theirs every frame).
         public static void SetInt(string key, int value)
         {
-            Values()[key] = value;
+            if (GetInt(key, value + 1) == value) return;
+            values[key] = value;
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, int> pair in values) lines.Add(pair.Key + "=" + pair.Value);
             File.WriteAllLines(loadedFrom, lines);
