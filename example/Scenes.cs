@@ -52,7 +52,7 @@ public static class Scenes
         Box("Ground", 93, -1, 54, 2);
         Hazard<SimpleNailHazard>("Spikes", 80.5f, "Death");
         Box("Finish", 110.5f, 2, 1, 4, "Finish");
-        GameObject shooter = Box("Shooter", 115.5f, 0.5f, 1, 1, "Enemy");
+        GameObject shooter = Box("Shooter", n == 12 ? 100.5f : 115.5f, 0.5f, 1, 1, "Enemy");
         shooter.layer = 11;
         shooter.AddComponent<Animator>();
         Add<Enemyshooting>(shooter).prefab = Bullet();

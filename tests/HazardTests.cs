@@ -33,10 +33,18 @@ public class HazardTests
         Play.Find("Menu enemy").SendMessage("Zapped", Play.Player);
         Play.Do("wait 6");
         Assert.Equal(2, Bullets());
+
+        Play.Start("12");
+        Play.JumpAt(19.5f, 31, 46, 58, 78);
+        Play.RunTo(101);
+        int fired = Bullets();
+        Play.Do("wait 3");
+        Assert.True(Play.Find("Shooter").transform.position.y < -10);
+        Assert.Equal(fired, Bullets());
     }
 
     [Fact]
-    public void BulletFliesLeftBouncesOffTheFinishKillsThePlayerAndGoesAfter20s()
+    public void BulletFliesLeftBouncesOffTheFinishGoesAfter20sAndKillsThePlayerInScene12()
     {
         Play.Start("1");
         Play.Do("wait 0.2");
@@ -47,11 +55,14 @@ public class HazardTests
         Play.Do("wait 20");
         Assert.DoesNotContain(bullet, Engine.objects);
 
-        Play.Start("1");
-        Play.Player.transform.position = new Vector3(113, 1, 0);
-        Play.Do("wait 0.5");
-        Assert.Contains("Death", Play.Log);
+        Play.Start("12");
+        Play.JumpAt(19.5f, 31, 46, 58, 76);
+        Play.RunTo(83);
+        Play.Do("wait 0.2");
+        Assert.Single(Play.Log.FindAll(l => l == "Death"));
         Assert.False(Play.Get<SpriteRenderer>("Player").enabled);
+        Play.Do("wait 2");
+        Assert.Equal(2, Play.Log.FindAll(l => l == "loaded scene 12").Count);
     }
 
     [Fact]
@@ -89,6 +100,7 @@ public class HazardTests
     {
         Play.Start("21");
         Play.Do("tap 800 560");
+        Assert.Contains("sound door", Play.Log);
         Assert.Contains("OPEN SESAME", Play.Log);
         Assert.Equal(true, Play.Param("Door", "Open"));
         Assert.Equal(true, Play.Param("Button", "buttonpressed"));

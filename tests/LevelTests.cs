@@ -7,7 +7,7 @@ public class LevelTests
     [InlineData("1", "levelunlock1", 2, "2")]
     [InlineData("11", "levelunlock2", 2, "12")]
     [InlineData("21", "levelunlock3", 2, "22")]
-    [InlineData("30", "levelunlock3", 11, null)]
+    [InlineData("30", "levelunlock3", 11, "31")]
     [InlineData("31", "levelunlock4", 2, "32")]
     [InlineData("41", "levelunlock5", 2, "42")]
     [InlineData("51", "levelunlock6", 2, "52")]

@@ -275,6 +275,7 @@ public class PlayerMovement4 : MonoBehaviour
 
 			if (GUI.Button(new Rect((float)(side * 18), height * 1, (float)(side * 12), height * 2), string.Empty, nextlevel))
 			{
+				Application.LoadLevel(Application.loadedLevel + 1);
 			}
 
 			if (GUI.Button(new Rect((float)side, height * 0.2f, (float)(side * 6), height * 0.6f), string.Empty, menu))

@@ -12,8 +12,8 @@ public class ObjectHighlighter : MonoBehaviour
     
     void Awake(){
         butani = GetComponent<Animator>();
-		// Sound plays only when the saved "soundson" value is exactly 1.
-		sounds = PlayerPrefs.GetInt("soundson");
+		// A missing "soundson" key counts as 1, so sound is on by default.
+		sounds = PlayerPrefs.GetInt("soundson", 1);
 	}
 	
 	void Onmouse()

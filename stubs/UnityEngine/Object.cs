@@ -128,6 +128,7 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 Component copy = (Component)c.ShallowCopy();
                 copy.gameObject = clone;
+                if (copy is Collider) ((Collider)copy).touching = new HashSet<Collider>();
                 if (copy is MonoBehaviour) ((MonoBehaviour)copy).started = false;
                 clone.components.Add(copy);
             }

@@ -1,4 +1,4 @@
-// A plain stand-in for the UnityScript runtime that decompiled scripts call: Boo's conversions and
+// A plain stand-in for the UnityScript runtime that the scripts call: Boo's conversions and
 // the growable UnityScript Array.
 using System;
 using System.Collections.Generic;
