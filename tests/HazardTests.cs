@@ -27,12 +27,24 @@ public class HazardTests
         Play.Do("wait 6");
         Assert.Equal(5, Bullets());
 
+        Play.Start("30");
+        Play.Do("wait 0.5");
+        Play.Find("Shooter").SendMessage("Jumped", Play.Player);
+        Play.Do("wait 0.4");
+        Play.Player.SendMessage("Restart");
+        Play.Do("wait 3.5");
+        Assert.Equal(3, Bullets());
+
         Play.Start("MainMenu");
         Play.Do("wait 3.1");
         Assert.Equal(2, Bullets());
+        Play.Do("wait 1.4");
+        Play.Find("Menu enemy").SendMessage("Restart", Play.Player);
+        Play.Do("wait 2");
+        Assert.Equal(3, Bullets());
         Play.Find("Menu enemy").SendMessage("Zapped", Play.Player);
         Play.Do("wait 6");
-        Assert.Equal(2, Bullets());
+        Assert.Equal(3, Bullets());
 
         Play.Start("12");
         Play.JumpAt(19.5f, 31, 46, 58, 78);

@@ -37,7 +37,8 @@ public class Enemyshooting : MonoBehaviour
     }
     public virtual IEnumerator Shoot()
     {
-        // shoot is only checked between cycles, so a running 3 s cycle always finishes.
+        // shoot is only checked between cycles, so a running 3 s cycle finishes unless Restart
+        // stops it.
         while (shoot == 1)
         {
             ani.SetBool("launch", true);
@@ -68,8 +69,8 @@ public class Enemyshooting : MonoBehaviour
 
     public virtual void Restart(GameObject source)
     {
-        // The guard skips enemies that are still shooting, so a restart does not add a second
-        // firing loop to them.
+        // The guard skips enemies that are still shooting, and the loop of a killed enemy that is
+        // still in its cycle is stopped, so a restart never adds a second firing loop.
         if (shoot == 0)
         {
             Dead = false;
@@ -77,6 +78,7 @@ public class Enemyshooting : MonoBehaviour
             col.enabled = true;
             ani.SetInteger("Death", 0);
             shoot = 1;
+            StopAllCoroutines();
             StartCoroutine(Shoot());
         }
     }

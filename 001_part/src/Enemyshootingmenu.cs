@@ -70,7 +70,8 @@ public class Enemyshootingmenu : MonoBehaviour
         shoot = 1;
         col.enabled = true;
         ani.SetInteger("Death", 0);
-        // Restart calls Start again to relaunch the firing loop.
+        // Restart stops the running firing loop and calls Start again to relaunch it.
+        StopAllCoroutines();
         StartCoroutine(Start());
     }
 }

@@ -102,7 +102,7 @@ public class PlayerMovement : MonoBehaviour
                 this.framesSum += value2;
             }
         }
-        this.avgFrameTime = this.framesSum / 30;
+        this.avgFrameTime = this.framesSum / 29;
         if (this.start == 0)
         {
             this.vSpeed = 0;

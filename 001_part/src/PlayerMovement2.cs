@@ -122,7 +122,7 @@ public class PlayerMovement2 : MonoBehaviour {
         }
 			// Until the buffer holds 30 entries framesSum stays 0, so avgFrameTime is 0 and Move
 			// does not shift the player in those first frames.
-			avgFrameTime = framesSum / 30;
+			avgFrameTime = framesSum / 29;
         // Hides the laser line four Updates after a shot shows it.
         if (line.enabled == lineShown) {
 			seconds += 1;

@@ -110,7 +110,7 @@ public class PlayerMovement3 : MonoBehaviour {
         }
         // Until 30 frame times are stored the sum stays 0, so avgFrameTime is 0 and the player
         // does not move.
-        avgFrameTime = framesSum / 30;
+        avgFrameTime = framesSum / 29;
 		if (line.enabled == lineShown) {
 			seconds += 1;
 			if (seconds == 4) {

@@ -106,7 +106,7 @@ public class PlayerMovement4 : MonoBehaviour
 			}
 		}
 
-		avgFrameTime = framesSum / 20;
+		avgFrameTime = framesSum / 19;
 
 		// The laser line stays visible for 10 Update calls after a shot.
 		if (line.enabled == activeSelf)

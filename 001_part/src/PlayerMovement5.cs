@@ -107,7 +107,7 @@ public class PlayerMovement5 : MonoBehaviour
         }
                 // Gravity and movement scale by this average instead of Time.deltaTime. framesSum
                 // stays 0 until 30 samples exist, so the hero does not move before then.
-                avgFrameTime = framesSum / 30;
+                avgFrameTime = framesSum / 29;
         //Level start position and game starts
         if (start == 0)
         {

@@ -179,7 +179,8 @@ public class PlayerMovement6 : MonoBehaviour
 		frameTimesArray[frameCounter] = Time.deltaTime;
 		framesSum = 0;
 		// Until 30 entries exist the sum stays 0, so avgFrameTime is 0 and the player does not
-		// move at all. Slot 0 is skipped, so the divide by 30 covers only 29 samples.
+		// move at all. Slot 0 is skipped, as it is still empty when the buffer first fills, so the
+		// sum of the other 29 samples is divided by 29.
 		if ((int) frameTimesArray.length == (int) 30)
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
@@ -188,7 +189,7 @@ public class PlayerMovement6 : MonoBehaviour
 				framesSum += t;
 			}
 		}
-		avgFrameTime = (float) ((float) framesSum / (float) 30);
+		avgFrameTime = (float) ((float) framesSum / (float) 29);
 		if (line.enabled == true)
 		{
 			// The laser line shows for 4 frames, not seconds.

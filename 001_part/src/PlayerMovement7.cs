@@ -155,7 +155,7 @@ public class PlayerMovement7 : MonoBehaviour
 		frameTimesArray[frameCounter] = Time.deltaTime;
 		framesSum = 0;
 		// The average stays 0 until 30 samples exist, so nothing moves before then. Slot 0 is
-		// skipped, yet the sum is still divided by 30.
+		// skipped, as it is still empty when the buffer first fills, so the sum is divided by 29.
 		if ((int) frameTimesArray.length == (int) 30)
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
@@ -164,7 +164,7 @@ public class PlayerMovement7 : MonoBehaviour
 				framesSum += t;
 			}
 		}
-		avgFrameTime = (float) ((float) framesSum / (float) 30);
+		avgFrameTime = (float) ((float) framesSum / (float) 29);
 		// The laser line still times out after 4 frames, though nothing enables it here.
 		if (line.enabled == true)
 		{

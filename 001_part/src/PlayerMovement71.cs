@@ -153,7 +153,7 @@ public class PlayerMovement71 : MonoBehaviour
                 this.framesSum += value2;
             }
         }
-        this.avgFrameTime = this.framesSum / 30;
+        this.avgFrameTime = this.framesSum / 29;
         // The line renderer stays visible for four frames each time it is enabled, then turns
         // itself off.
         if (this.line.enabled == lineOn)

@@ -148,6 +148,11 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            coroutines.RemoveAll(c => c.owner == owner);
+        }
+
         static void Step(Coroutine c)
         {
             bool more = false;
