@@ -16,8 +16,8 @@ public class NailHazard : MonoBehaviour
     public void Awake()
     {
         this.Animation = (Animator) this.GetComponent(typeof(Animator));
-        this.child = (GameObject) this.transform.FindChild("Nail - low").gameObject;
-        this.col = (Collider) this.transform.collider;
+        this.child = this.transform.FindChild("Nail - low").gameObject;
+        this.col = this.transform.collider;
     }
     public void Start()
     {

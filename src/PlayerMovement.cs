@@ -64,7 +64,7 @@ public class PlayerMovement : MonoBehaviour
         this.forward = this.transform.TransformDirection(Vector3.right);
         this.side = (int) (Screen.width / 5.6f);
         this.height = Screen.height / 4;
-        this.rect = new UnityEngine.Rect(side * 4.5f, height * 0.1f, (float) (this.side * 1), height * 0.8f);
+        this.rect = new UnityEngine.Rect(side * 4.5f, height * 0.1f, this.side * 1, height * 0.8f);
         this.frameTimesArray = new UnityScript.Lang.Array();
         PlayerMovement.sounds = PlayerPrefs.GetInt("soundson", 1);
         this.emitter = (ParticleEmitter) this.GetComponent(typeof(ParticleEmitter));
@@ -204,9 +204,9 @@ public class PlayerMovement : MonoBehaviour
     {
         if (this.start == 0)
         {
-	        if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, (float) (this.side * 1), height * 0.8f), "", menu))
+	        if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f), "", menu))
 	            Application.LoadLevel("MainMenu");
-	        if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", startbut))
+	        if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", startbut))
 	            { }
 	        return;
 		}
@@ -214,12 +214,12 @@ public class PlayerMovement : MonoBehaviour
         {
             if (this.delay == 5)
             {
-                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", boostbut))
+                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", boostbut))
                     {}
             }
             else
             {
-                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", jumpbut))
+                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", jumpbut))
                     {}
             }
             if (GUI.Button(new UnityEngine.Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f),"", suicidebut))
@@ -233,12 +233,12 @@ public class PlayerMovement : MonoBehaviour
 			    PlayerPrefs.SetInt("levelunlock1", this.levelunlock);
             // Next level starts the fade and moves to state 5, so the finished GUI and the unlock
             // write stop.
-            if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", nextlevel))
+            if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", nextlevel))
             {
 		        ((Fading1) this.Fader.GetComponent(typeof(Fading1))).next();
                 this.start = 5;
             }
-			if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, (float) (this.side * 1), height * 0.8f), "", menu))
+			if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f), "", menu))
 		        Application.LoadLevel("MainMenu");
 			return;
 		}

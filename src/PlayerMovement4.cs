@@ -79,8 +79,8 @@ public class PlayerMovement4 : MonoBehaviour
 		down = transform.TransformDirection(Vector3.down);
 		side = Screen.width / 32;
 		height = Screen.height / 4;
-		rect = new Rect((float)(side * 25), height * 0.2f, (float)(side * 6), height * 0.8f);
-		rectleft = new Rect((float)side, height * 0.2f, (float)(side * 6), height * 0.8f);
+		rect = new Rect(side * 25, height * 0.2f, side * 6, height * 0.8f);
+		rectleft = new Rect(side, height * 0.2f, side * 6, height * 0.8f);
 		frameTimesArray = new UnityScript.Lang.Array();
 		line = (LineRenderer)GetComponent(typeof(LineRenderer));
 		// A missing "soundson" key counts as 1, so sound is on by default.
@@ -193,11 +193,11 @@ public class PlayerMovement4 : MonoBehaviour
 				ray = default(RaycastHit);
 				Playsound(0);
 				// Mask 2048 is bit 11, so only objects on layer 11 can be hit within 30 units.
-				if (Physics.Raycast(transform.position, (Vector3)ForwardDirection, out ray, (float)30, 2048))
+				if (Physics.Raycast(transform.position, (Vector3)ForwardDirection, out ray, 30, 2048))
 				{
 					line.SetPosition(0, GunMuzzle.transform.position);
 					// The beam is drawn level at the muzzle height and ends at the hit point's x.
-					line.SetPosition(1, (Vector3)new Vector2(ray.point.x, GunMuzzle.transform.position.y));
+					line.SetPosition(1, new Vector2(ray.point.x, GunMuzzle.transform.position.y));
 					line.enabled = true;
 					print("Laser");
 					ray.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
@@ -206,7 +206,7 @@ public class PlayerMovement4 : MonoBehaviour
 				else
 				{
 					line.SetPosition(0, GunMuzzle.transform.position);
-					line.SetPosition(1, (Vector3)new Vector2(GunMuzzle.transform.position.x + 30, GunMuzzle.transform.position.y));
+					line.SetPosition(1, new Vector2(GunMuzzle.transform.position.x + 30, GunMuzzle.transform.position.y));
 					line.enabled = true;
 				}
 
@@ -235,12 +235,12 @@ public class PlayerMovement4 : MonoBehaviour
 	{
 		if (start == 0)
 		{
-			if (GUI.Button(new Rect((float)side, height * 0.2f, (float)(side * 6), height * 0.8f), string.Empty, menu))
+			if (GUI.Button(new Rect(side, height * 0.2f, side * 6, height * 0.8f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
 
-			if (GUI.Button(new Rect((float)(side * 25), (float)(height * 3), (float)(side * 6), height * 0.8f), string.Empty, startbut))
+			if (GUI.Button(new Rect(side * 25, height * 3, side * 6, height * 0.8f), string.Empty, startbut))
 			{
 			}
 		}
@@ -249,15 +249,15 @@ public class PlayerMovement4 : MonoBehaviour
 		{
 			if (delay == 13)
 			{
-				if (GUI.Button(new Rect((float)(side * 25), (float)(height * 3), (float)(side * 6), height * 0.8f), string.Empty, boostbut))
+				if (GUI.Button(new Rect(side * 25, height * 3, side * 6, height * 0.8f), string.Empty, boostbut))
 				{
 				}
 			}
-			else if (GUI.Button(new Rect((float)(side * 25), (float)(height * 3), (float)(side * 6), height * 0.8f), string.Empty, jumpbut))
+			else if (GUI.Button(new Rect(side * 25, height * 3, side * 6, height * 0.8f), string.Empty, jumpbut))
 			{
 			}
 
-			if (GUI.Button(new Rect((float)side, (float)(height * 3), (float)(side * 6), height * 0.8f), string.Empty, shootbut))
+			if (GUI.Button(new Rect(side, height * 3, side * 6, height * 0.8f), string.Empty, shootbut))
 			{
 			}
 		}
@@ -273,12 +273,12 @@ public class PlayerMovement4 : MonoBehaviour
 				PlayerPrefs.SetInt("levelunlock3", levelunlock);
 			}
 
-			if (GUI.Button(new Rect((float)(side * 18), height * 1, (float)(side * 12), height * 2), string.Empty, nextlevel))
+			if (GUI.Button(new Rect(side * 18, height * 1, side * 12, height * 2), string.Empty, nextlevel))
 			{
 				Application.LoadLevel(Application.loadedLevel + 1);
 			}
 
-			if (GUI.Button(new Rect((float)side, height * 0.2f, (float)(side * 6), height * 0.6f), string.Empty, menu))
+			if (GUI.Button(new Rect(side, height * 0.2f, side * 6, height * 0.6f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
@@ -321,7 +321,7 @@ public class PlayerMovement4 : MonoBehaviour
 		{
 			anim.SetBool("rocket", false);
 			anim.SetBool("jumping", false);
-			anim.SetFloat("speed", (float)0);
+			anim.SetFloat("speed", 0);
 		}
 
 		if (start == 1)
@@ -348,7 +348,7 @@ public class PlayerMovement4 : MonoBehaviour
 		{
 			if (controller.isGrounded)
 			{
-				anim.SetFloat("speed", (float)0);
+				anim.SetFloat("speed", 0);
 				anim.SetBool("rocket", false);
 				anim.SetBool("jumping", false);
 			}
@@ -365,7 +365,7 @@ public class PlayerMovement4 : MonoBehaviour
 	{
 		if (hit.gameObject.tag == "Stop")
 		{
-			anim.SetFloat("speed", (float)0);
+			anim.SetFloat("speed", 0);
 			anim.SetBool("jumping", false);
 			anim.SetBool("rocket", false);
 		}
@@ -379,7 +379,7 @@ public class PlayerMovement4 : MonoBehaviour
 			print("Death");
 			start = 0;
 			transform.position = new Vector3(2, 6, 0);
-			anim.SetFloat("speed", (float)0);
+			anim.SetFloat("speed", 0);
 			anim.SetBool("jumping", false);
 			anim.SetBool("rocket", false);
 			runSpeed = 0;

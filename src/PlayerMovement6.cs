@@ -89,8 +89,8 @@ public class PlayerMovement6 : MonoBehaviour
 	
 	public PlayerMovement6()
 	{
-		jumpSpeed = (float) 19;
-		grav = (float) 60;
+		jumpSpeed = 19;
+		grav = 60;
 		start = 3;
 		level = string.Empty;
 		vel = Vector3.zero;
@@ -98,28 +98,28 @@ public class PlayerMovement6 : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		anim = ((Animator) (GetComponent(typeof(Animator))) );
-		controller = ((CharacterController) (GetComponent(typeof(CharacterController))) );
+		anim = (Animator) GetComponent(typeof(Animator));
+		controller = (CharacterController) GetComponent(typeof(CharacterController));
 		forward = transform.TransformDirection(Vector3.right);
 		forwardDirection = transform.TransformDirection(Vector3.right);
 		down = transform.TransformDirection(Vector3.down);
 		// The screen is cut into columns of width/5.6 and rows of height/4. For example, 1120x640
 		// gives side 200 and height 160.
-		side = (int) ((float) Screen.width / (float) 5.6);
-		height = (int) ((float) Screen.height / (float) 4);
+		side = (int) (Screen.width / 5.6f);
+		height = Screen.height / 4;
 		// Jump zone at column 4.5 and y = 0.1 rows. Touch and mouse coordinates start at the
 		// bottom, so this matches the GUI button drawn at 3.1 rows from the top.
-		rect = new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		rect = new Rect(side * 4.5f, height * 0.1f, side * 1, height * 0.8f);
 		// Slide zone at column 3.4, in the same bottom band as the slide button.
-		rectslide = new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		rectslide = new Rect(side * 3.4f, height * 0.1f, side * 1, height * 0.8f);
 		// Laser zone at the left edge, matching the shoot button.
-		rectleft = new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		rectleft = new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f);
 		frameTimesArray = new UnityScript.Lang.Array();
-		line = ((LineRenderer) (GetComponent(typeof(LineRenderer))) );
+		line = (LineRenderer) GetComponent(typeof(LineRenderer));
 		sounds = PlayerPrefs.GetInt("soundson", 1);
-		emitter = ((ParticleEmitter) (GetComponent(typeof(ParticleEmitter))) );
-		spriteren = ((SpriteRenderer) (GetComponent(typeof(SpriteRenderer))) );
-		Fader = ((GameObject) (GameObject.FindGameObjectWithTag("Fade")) );
+		emitter = (ParticleEmitter) GetComponent(typeof(ParticleEmitter));
+		spriteren = (SpriteRenderer) GetComponent(typeof(SpriteRenderer));
+		Fader = GameObject.FindGameObjectWithTag("Fade");
 	}
 	
 	/// <summary>
@@ -137,29 +137,29 @@ public class PlayerMovement6 : MonoBehaviour
 			shoot = false;
 		}
 		tapCount = Input.touchCount;
-		if ((int) tapCount == 0 && slide)
+		if (tapCount == 0 && slide)
 		{
 			slide = false;
 		}
 		for (int i = 0; i < tapCount; ++i)
 		{
 			Touch t = Input.GetTouch(i);
-			if (rect.Contains(t.position) && (int) t.phase == (int) TouchPhase.Began)
+			if (rect.Contains(t.position) && t.phase == TouchPhase.Began)
 			{
 				jump = true;
 			}
 			if (rectslide.Contains(t.position))
 			{
-				if ((int) t.phase == (int) TouchPhase.Began)
+				if (t.phase == TouchPhase.Began)
 				{
 					slide = true;
 				}
-				if ((int) t.phase == (int) TouchPhase.Ended)
+				if (t.phase == TouchPhase.Ended)
 				{
 					slide = false;
 				}
 			}
-			if (rectleft.Contains(t.position) && (int) t.phase == (int) TouchPhase.Began)
+			if (rectleft.Contains(t.position) && t.phase == TouchPhase.Began)
 			{
 				shoot = true;
 			}
@@ -169,19 +169,19 @@ public class PlayerMovement6 : MonoBehaviour
 	public virtual void Update()
 	{
 		// No input is read once dead or leaving, so a late tap cannot restart the run.
-		if ((int) start != 4)
+		if (start != 4)
 		{
 			Touchcheck();
 		}
 		// Ring buffer of the last 30 frame times, used to smooth the movement step.
 		++frameCounter;
-		frameCounter = (int) ((int) frameCounter % (int) 30);
+		frameCounter = frameCounter % 30;
 		frameTimesArray[frameCounter] = Time.deltaTime;
 		framesSum = 0;
 		// Until 30 entries exist the sum stays 0, so avgFrameTime is 0 and the player does not
 		// move at all. Slot 0 is skipped, as it is still empty when the buffer first fills, so the
 		// sum of the other 29 samples is divided by 29.
-		if ((int) frameTimesArray.length == (int) 30)
+		if (frameTimesArray.length == 30)
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
 			{
@@ -189,67 +189,67 @@ public class PlayerMovement6 : MonoBehaviour
 				framesSum += t;
 			}
 		}
-		avgFrameTime = (float) ((float) framesSum / (float) 29);
+		avgFrameTime = framesSum / 29;
 		if (line.enabled == true)
 		{
 			// The laser line shows for 4 frames, not seconds.
 			++seconds;
-			if ((int) seconds == (int) 4)
+			if (seconds == 4)
 			{
 				line.enabled = false;
-				seconds = (int) 0;
+				seconds = 0;
 			}
 		}
-		if ((int) start == (int) 0)
+		if (start == 0)
 		{
-			vSpeed = (float) 0;
-			runSpeed = (float) 0;
+			vSpeed = 0;
+			runSpeed = 0;
 			// In the waiting state, a tap on the jump zone starts the run and is used up here, so
 			// it does not also jump.
 			if (jump)
 			{
-				start = (int) 1;
+				start = 1;
 				jump = false;
 				shoot = false;
 			}
 		}
-		if ((int) start == (int) 1)
+		if (start == 1)
 		{
-			if ((int) startSoundPlayed == (int) 0)
+			if (startSoundPlayed == 0)
 			{
 				Playsound(6);
-				startSoundPlayed = (int) 1;
+				startSoundPlayed = 1;
 			}
 			if (runSpeed != 15)
 			{
-				runSpeed = (float) 15;
+				runSpeed = 15;
 			}
 			// Landing resets the jump and boost state; slide is only applied while grounded.
 			if (controller.isGrounded)
 			{
-				jumpState = (int) 1;
+				jumpState = 1;
 				jCheck = true;
-				delay = (int) 0;
+				delay = 0;
 				if (slide)
 				{
 					sliding = true;
-					anim.SetInteger("sliding", (int) 1);
+					anim.SetInteger("sliding", 1);
 				}
 				else
 				{
-					anim.SetInteger("sliding", (int) 0);
+					anim.SetInteger("sliding", 0);
 					sliding = false;
 				}
 			}
 			if (!controller.isGrounded)
 			{
 				// Leaving the ground clears a Stop pause so running and shooting can resume.
-				if ((int) pause != (int) 0)
+				if (pause != 0)
 				{
-					pause = (int) 0;
+					pause = 0;
 				}
-				jumpState = (int) 2;
-				if ((int) delay <= (int) 2)
+				jumpState = 2;
+				if (delay <= 2)
 				{
 					++delay;
 				}
@@ -258,68 +258,68 @@ public class PlayerMovement6 : MonoBehaviour
 			// (28.5) and is only allowed once delay reaches 3.
 			if (jump)
 			{
-				if ((int) jumpState == (int) 1)
+				if (jumpState == 1)
 				{
-					vSpeed = (float) jumpSpeed;
+					vSpeed = jumpSpeed;
 					jump = false;
-					delay = (int) 3;
+					delay = 3;
 				}
-				if ((int) jumpState == (int) 2)
+				if (jumpState == 2)
 				{
 					if (RuntimeServices.ToBool(jCheck))
 					{
-						if ((int) delay == (int) 3)
+						if (delay == 3)
 						{
 							Playsound(1);
 							anim.SetBool("rocket", true);
-							vSpeed = (float) ((float) jumpSpeed * (float) 1.5);
+							vSpeed = jumpSpeed * 1.5f;
 							jCheck = false;
 							jump = false;
 						}
 					}
 				}
 			}
-			if (shoot && (int) pause == (int) 0)
+			if (shoot && pause == 0)
 			{
-				RaycastHit hit = (RaycastHit) default(RaycastHit);
+				RaycastHit hit = default(RaycastHit);
 				Playsound(0);
 				// Standing shots cast from the body centre; sliding shots cast one unit lower to
 				// hit low targets. Both reach 30 units.
 				if (!sliding)
 				{
-					if (Physics.Raycast(transform.position, ((Vector3) forwardDirection), out hit, (float) 30))
+					if (Physics.Raycast(transform.position, (Vector3) forwardDirection, out hit, 30))
 					{
 						line.SetPosition(0, gun.transform.position);
 						// The beam end is kept at gun height so the line stays horizontal even
 						// when the hit point is lower.
-						line.SetPosition(1, new Vector2(((RaycastHit) hit).point.x, gun.transform.position.y));
+						line.SetPosition(1, new Vector2(hit.point.x, gun.transform.position.y));
 						line.enabled = true;
 						Debug.Log("Laser");
-						((RaycastHit) hit).transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+						hit.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
 						Playsound(4);
 					}
 					else
 					{
 						line.SetPosition(0, gun.transform.position);
-						line.SetPosition(1, new Vector2((float) ((float) gun.transform.position.x + (float) 30), gun.transform.position.y));
+						line.SetPosition(1, new Vector2(gun.transform.position.x + 30, gun.transform.position.y));
 						line.enabled = true;
 					}
 				}
 				if (sliding)
 				{
-					if (Physics.Raycast(new Vector2(transform.position.x, (float) ((float) transform.position.y - (float) 1)), ((Vector3) forwardDirection), out hit, (float) 30))
+					if (Physics.Raycast(new Vector2(transform.position.x, transform.position.y - 1), (Vector3) forwardDirection, out hit, 30))
 					{
 						line.SetPosition(0, gun.transform.position);
-						line.SetPosition(1, new Vector2(((RaycastHit) hit).point.x, gun.transform.position.y));
+						line.SetPosition(1, new Vector2(hit.point.x, gun.transform.position.y));
 						line.enabled = true;
 						Debug.Log("Laser");
-						((RaycastHit) hit).transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+						hit.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
 						Playsound(4);
 					}
 					else
 					{
 						line.SetPosition(0, gun.transform.position);
-						line.SetPosition(1, new Vector2((float) ((float) gun.transform.position.x + (float) 30), gun.transform.position.y));
+						line.SetPosition(1, new Vector2(gun.transform.position.x + 30, gun.transform.position.y));
 						line.enabled = true;
 					}
 				}
@@ -327,27 +327,27 @@ public class PlayerMovement6 : MonoBehaviour
 				shoot = false;
 			}
 		}
-		if ((int) start == (int) 2)
+		if (start == 2)
 		{
-			runSpeed = (float) 0;
+			runSpeed = 0;
 		}
-		if ((int) start == (int) 4)
+		if (start == 4)
 		{
-			vSpeed = (float) 0;
-			runSpeed = (float) 0;
+			vSpeed = 0;
+			runSpeed = 0;
 			jump = false;
 			shoot = false;
 		}
-		if ((int) start == (int) 5)
+		if (start == 5)
 		{
-			vSpeed = (float) -5;
-			runSpeed = (float) 0;
+			vSpeed = -5;
+			runSpeed = 0;
 			jump = false;
 			shoot = false;
 		}
 		// Gravity stops once vSpeed goes below -20, which caps the fall speed. In state 4 the
 		// player hangs still.
-		if (!(vSpeed < -20) && (int) start != 4)
+		if (!(vSpeed < -20) && start != 4)
 		{
 			vSpeed -= grav * avgFrameTime;
 		}
@@ -360,60 +360,60 @@ public class PlayerMovement6 : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		if ((int) start == 0)
+		if (start == 0)
 		{
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			if (GUI.Button(new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
 			// These buttons are only drawn; the matching touch zones in Touchcheck do the work.
 			// The start button at the bottom sits over the rect jump zone.
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, startbut))
+			if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, startbut))
 			{
 			}
 		}
-		if ((int) start == 1)
+		if (start == 1)
 		{
-			if ((int) delay == (int) 3)
+			if (delay == 3)
 			{
-				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, boostbut))
+				if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, boostbut))
 				{
 				}
 			}
 			else
 			{
-				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, jumpbut))
+				if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, jumpbut))
 				{
 				}
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, shootbut))
+			if (GUI.Button(new Rect(side * 0.1f, height * 3.1f, side * 1, height * 0.8f), string.Empty, shootbut))
 			{
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, slidebut))
+			if (GUI.Button(new Rect(side * 3.4f, height * 3.1f, side * 1, height * 0.8f), string.Empty, slidebut))
 			{
 			}
 			// A small give-up button in the top-left corner that kills the player at once.
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.25), (float) ((float) height * (float) 0.2), (float) ((float) ((int) side) * (float) 0.3), (float) ((float) ((int) height) * (float) 0.4)), string.Empty, suicidebut))
+			if (GUI.Button(new Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f), string.Empty, suicidebut))
 			{
 				StartCoroutine(Death());
 			}
 		}
-		if ((int) start == 2)
+		if (start == 2)
 		{
 			// Writes the unlock only when the stored value is no higher than levelcheck, so an
 			// unlock already further along is not lowered.
-			int rk = (int) PlayerPrefs.GetInt("levelunlock5");
-			if ((int) rk <= (int) levelcheck)
+			int rk = PlayerPrefs.GetInt("levelunlock5");
+			if (rk <= levelcheck)
 			{
-				PlayerPrefs.SetInt("levelunlock5", (int) levelunlock);
+				PlayerPrefs.SetInt("levelunlock5", levelunlock);
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, nextlevel))
+			if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, nextlevel))
 			{
 				((Fading) Fader.GetComponent(typeof(Fading))).next();
 				// Goes to state 4 so input and motion stop while the fader runs.
-				start = (int) 4;
+				start = 4;
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			if (GUI.Button(new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
@@ -456,17 +456,17 @@ public class PlayerMovement6 : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		if ((int) start == (int) 0)
+		if (start == 0)
 		{
 			anim.SetBool("rocket", false);
 			anim.SetBool("jumping", false);
-			anim.SetFloat("speed", (float) 0);
+			anim.SetFloat("speed", 0);
 		}
-		if ((int) start == (int) 1)
+		if (start == 1)
 		{
 			if (controller.isGrounded)
 			{
-				anim.SetFloat("speed", (float) (double) (float) 2);
+				anim.SetFloat("speed", 2f);
 				anim.SetBool("rocket", false);
 				anim.SetBool("jumping", false);
 			}
@@ -476,7 +476,7 @@ public class PlayerMovement6 : MonoBehaviour
 				anim.SetBool("jumping", true);
 			}
 		}
-		if ((int) start == (int) 2)
+		if (start == 2)
 		{
 			anim.SetBool("winning", true);
 		}
@@ -487,7 +487,7 @@ public class PlayerMovement6 : MonoBehaviour
 	/// </summary>
 	public virtual void Playsound(int audionum)
 	{
-		if ((int) sounds == (int) 1)
+		if (sounds == 1)
 		{
 			audio.clip = audios[audionum];
 			audio.Play();
@@ -502,16 +502,16 @@ public class PlayerMovement6 : MonoBehaviour
 	{
 		spriteren.enabled = false;
 		emitter.emit = true;
-		start = (int) 4;
+		start = 4;
 		Playsound(3);
 		Debug.Log("Death");
-		yield return new WaitForSeconds((float) 1);
+		yield return new WaitForSeconds(1);
 		((Fading) Fader.GetComponent(typeof(Fading))).exp();
 	}
 	
 	public virtual void Changestart()
 	{
-		start = (int) 0;
+		start = 0;
 	}
 	
 	/// <summary>
@@ -522,21 +522,21 @@ public class PlayerMovement6 : MonoBehaviour
 	{
 		if (hit.gameObject.tag == "Stop")
 		{
-			pause = (int) 1;
-			anim.SetFloat("speed", (float) 0);
+			pause = 1;
+			anim.SetFloat("speed", 0);
 			anim.SetBool("jumping", false);
 			anim.SetBool("rocket", false);
 		}
 		if (hit.gameObject.tag == "Death")
 		{
 			StartCoroutine(Death());
-			((Transform) hit.transform).SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+			hit.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		if (hit.gameObject.tag == "FallingDeath")
 		{
 			Debug.Log("FD");
 			// A fall death skips the death effect and fades out at once.
-			start = (int) 4;
+			start = 4;
 			((Fading) Fader.GetComponent(typeof(Fading))).exp();
 		}
 		if (hit.gameObject.tag == "bullet")
@@ -548,7 +548,7 @@ public class PlayerMovement6 : MonoBehaviour
 		{
 			Playsound(5);
 			// Stomping an enemy gives a small bounce of 10 and tells the enemy it was "Jumped".
-			vSpeed = (float) 10;
+			vSpeed = 10;
 			anim.SetBool("rocket", false);
 			hit.gameObject.SendMessage("Jumped", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
@@ -557,9 +557,9 @@ public class PlayerMovement6 : MonoBehaviour
 			Playsound(7);
 			// Finishing stops the run; OnGUI then saves the unlock and shows the next-level and
 			// menu buttons.
-			start = (int) 2;
-			finished = (int) 1;
-			anim.SetInteger("sliding", (int) 0);
+			start = 2;
+			finished = 1;
+			anim.SetInteger("sliding", 0);
 			anim.SetBool("levelfinished", true);
 		}
 	}

@@ -75,8 +75,8 @@ public class PlayerMovement7 : MonoBehaviour
 	
 	public PlayerMovement7()
 	{
-		jumpSpeed = (float) 19;
-		grav = (float) 60;
+		jumpSpeed = 19;
+		grav = 60;
 		start = 3;
 		level = string.Empty;
 		vel = Vector3.zero;
@@ -84,24 +84,24 @@ public class PlayerMovement7 : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		anim = ((Animator) (GetComponent(typeof(Animator))) );
-		controller = ((CharacterController) (GetComponent(typeof(CharacterController))) );
+		anim = (Animator) GetComponent(typeof(Animator));
+		controller = (CharacterController) GetComponent(typeof(CharacterController));
 		forward = transform.TransformDirection(Vector3.right);
 		forwardDirection = transform.TransformDirection(Vector3.right);
 		down = transform.TransformDirection(Vector3.down);
 		// Columns of width/5.6 and rows of height/4. For example, 1120x640 gives side 200 and
 		// height 160.
-		side = (int) ((float) Screen.width / (float) 5.6);
-		height = (int) ((float) Screen.height / (float) 4);
-		rect = new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
-		rectslide = new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
-		rectleft = new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8));
+		side = (int) (Screen.width / 5.6f);
+		height = Screen.height / 4;
+		rect = new Rect(side * 4.5f, height * 0.1f, side * 1, height * 0.8f);
+		rectslide = new Rect(side * 3.4f, height * 0.1f, side * 1, height * 0.8f);
+		rectleft = new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f);
 		frameTimesArray = new UnityScript.Lang.Array();
-		line = ((LineRenderer) (GetComponent(typeof(LineRenderer))) );
+		line = (LineRenderer) GetComponent(typeof(LineRenderer));
 		sounds = PlayerPrefs.GetInt("soundson", 1);
-		emitter = ((ParticleEmitter) (GetComponent(typeof(ParticleEmitter))) );
-		spriteren = ((SpriteRenderer) (GetComponent(typeof(SpriteRenderer))) );
-		Fader = ((GameObject) (GameObject.FindGameObjectWithTag("Fade")) );
+		emitter = (ParticleEmitter) GetComponent(typeof(ParticleEmitter));
+		spriteren = (SpriteRenderer) GetComponent(typeof(SpriteRenderer));
+		Fader = GameObject.FindGameObjectWithTag("Fade");
 	}
 	
 	/// <summary>
@@ -118,24 +118,24 @@ public class PlayerMovement7 : MonoBehaviour
 			shoot = false;
 		}
 		tapCount = Input.touchCount;
-		if ((int) tapCount == 0 && slide)
+		if (tapCount == 0 && slide)
 		{
 			slide = false;
 		}
 		for (int i = 0; i < tapCount; ++i)
 		{
 			Touch t = Input.GetTouch(i);
-			if (rect.Contains(t.position) && (int) t.phase == (int) TouchPhase.Began)
+			if (rect.Contains(t.position) && t.phase == TouchPhase.Began)
 			{
 				jump = true;
 			}
 			if (rectslide.Contains(t.position))
 			{
-				if ((int) t.phase == (int) TouchPhase.Began)
+				if (t.phase == TouchPhase.Began)
 				{
 					slide = true;
 				}
-				if ((int) t.phase == (int) TouchPhase.Ended)
+				if (t.phase == TouchPhase.Ended)
 				{
 					slide = false;
 				}
@@ -146,17 +146,17 @@ public class PlayerMovement7 : MonoBehaviour
 	public virtual void Update()
 	{
 		// Input is ignored while dead or leaving.
-		if ((int) start != 4)
+		if (start != 4)
 		{
 			Touchcheck();
 		}
 		++frameCounter;
-		frameCounter = (int) ((int) frameCounter % (int) 30);
+		frameCounter = frameCounter % 30;
 		frameTimesArray[frameCounter] = Time.deltaTime;
 		framesSum = 0;
 		// The average stays 0 until 30 samples exist, so nothing moves before then. Slot 0 is
 		// skipped, as it is still empty when the buffer first fills, so the sum is divided by 29.
-		if ((int) frameTimesArray.length == (int) 30)
+		if (frameTimesArray.length == 30)
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
 			{
@@ -164,63 +164,63 @@ public class PlayerMovement7 : MonoBehaviour
 				framesSum += t;
 			}
 		}
-		avgFrameTime = (float) ((float) framesSum / (float) 29);
+		avgFrameTime = framesSum / 29;
 		// The laser line still times out after 4 frames, though nothing enables it here.
 		if (line.enabled == true)
 		{
 			++seconds;
-			if ((int) seconds == (int) 4)
+			if (seconds == 4)
 			{
 				line.enabled = false;
-				seconds = (int) 0;
+				seconds = 0;
 			}
 		}
-		if ((int) start == (int) 0)
+		if (start == 0)
 		{
-			vSpeed = (float) 0;
-			runSpeed = (float) 0;
+			vSpeed = 0;
+			runSpeed = 0;
 			if (jump)
 			{
-				start = (int) 1;
+				start = 1;
 				jump = false;
 				shoot = false;
 			}
 		}
-		if ((int) start == (int) 1)
+		if (start == 1)
 		{
-			if ((int) startSoundPlayed == (int) 0)
+			if (startSoundPlayed == 0)
 			{
 				Playsound(6);
-				startSoundPlayed = (int) 1;
+				startSoundPlayed = 1;
 			}
 			if (runSpeed != 15)
 			{
-				runSpeed = (float) 15;
+				runSpeed = 15;
 			}
 			if (controller.isGrounded)
 			{
-				jumpState = (int) 1;
+				jumpState = 1;
 				jCheck = true;
-				delay = (int) 0;
+				delay = 0;
 				if (slide)
 				{
 					sliding = true;
-					anim.SetInteger("sliding", (int) 1);
+					anim.SetInteger("sliding", 1);
 				}
 				else
 				{
-					anim.SetInteger("sliding", (int) 0);
+					anim.SetInteger("sliding", 0);
 					sliding = false;
 				}
 			}
 			if (!controller.isGrounded)
 			{
-				if ((int) pause != (int) 0)
+				if (pause != 0)
 				{
-					pause = (int) 0;
+					pause = 0;
 				}
-				jumpState = (int) 2;
-				if ((int) delay <= (int) 2)
+				jumpState = 2;
+				if (delay <= 2)
 				{
 					++delay;
 				}
@@ -229,21 +229,21 @@ public class PlayerMovement7 : MonoBehaviour
 			// air.
 			if (jump)
 			{
-				if ((int) jumpState == (int) 1)
+				if (jumpState == 1)
 				{
-					vSpeed = (float) jumpSpeed;
+					vSpeed = jumpSpeed;
 					jump = false;
-					delay = (int) 3;
+					delay = 3;
 				}
-				if ((int) jumpState == (int) 2)
+				if (jumpState == 2)
 				{
 					if (RuntimeServices.ToBool(jCheck))
 					{
-						if ((int) delay == (int) 3)
+						if (delay == 3)
 						{
 							Playsound(1);
 							anim.SetBool("rocket", true);
-							vSpeed = (float) ((float) jumpSpeed * (float) 1.5);
+							vSpeed = jumpSpeed * 1.5f;
 							jCheck = false;
 							jump = false;
 						}
@@ -251,26 +251,26 @@ public class PlayerMovement7 : MonoBehaviour
 				}
 			}
 		}
-		if ((int) start == (int) 2)
+		if (start == 2)
 		{
-			runSpeed = (float) 0;
+			runSpeed = 0;
 		}
-		if ((int) start == (int) 4)
+		if (start == 4)
 		{
-			vSpeed = (float) 0;
-			runSpeed = (float) 0;
+			vSpeed = 0;
+			runSpeed = 0;
 			jump = false;
 			shoot = false;
 		}
-		if ((int) start == (int) 5)
+		if (start == 5)
 		{
-			vSpeed = (float) -5;
-			runSpeed = (float) 0;
+			vSpeed = -5;
+			runSpeed = 0;
 			jump = false;
 			shoot = false;
 		}
 		// Gravity stops below -20, which caps the fall speed. In state 4 the player hangs still.
-		if (!(vSpeed < -20) && (int) start != 4)
+		if (!(vSpeed < -20) && start != 4)
 		{
 			vSpeed -= grav * avgFrameTime;
 		}
@@ -281,55 +281,55 @@ public class PlayerMovement7 : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		if ((int) start == 0)
+		if (start == 0)
 		{
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			if (GUI.Button(new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, startbut))
+			if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, startbut))
 			{
 			}
 		}
-		if ((int) start == 1)
+		if (start == 1)
 		{
-			if ((int) delay == (int) 3)
+			if (delay == 3)
 			{
-				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, boostbut))
+				if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, boostbut))
 				{
 				}
 			}
 			else
 			{
-				if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, jumpbut))
+				if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, jumpbut))
 				{
 				}
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 3.4), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, slidebut))
+			if (GUI.Button(new Rect(side * 3.4f, height * 3.1f, side * 1, height * 0.8f), string.Empty, slidebut))
 			{
 			}
 			// Give-up button that kills the player at once.
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.25), (float) ((float) height * (float) 0.2), (float) ((float) ((int) side) * (float) 0.3), (float) ((float) ((int) height) * (float) 0.4)), string.Empty, suicidebut))
+			if (GUI.Button(new Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f), string.Empty, suicidebut))
 			{
 				StartCoroutine(Death());
 			}
 		}
-		if ((int) start == 2)
+		if (start == 2)
 		{
 			// The unlock is only written when the saved value is no higher than levelcheck, so it
 			// is never lowered.
-			int rk = (int) PlayerPrefs.GetInt("levelunlock6");
-			if ((int) rk <= (int) levelcheck)
+			int rk = PlayerPrefs.GetInt("levelunlock6");
+			if (rk <= levelcheck)
 			{
-				PlayerPrefs.SetInt("levelunlock6", (int) levelunlock);
+				PlayerPrefs.SetInt("levelunlock6", levelunlock);
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 4.5), (float) ((float) height * (float) 3.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, nextlevel))
+			if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), string.Empty, nextlevel))
 			{
 				((Fading5) Fader.GetComponent(typeof(Fading5))).next();
 				// Freezes input and motion while the fade runs.
-				start = (int) 4;
+				start = 4;
 			}
-			if (GUI.Button(new Rect((float) ((float) ((int) side) * (float) 0.1), (float) ((float) height * (float) 0.1), (float) ((int) ((int) side) * (int) 1), (float) ((float) ((int) height) * (float) 0.8)), string.Empty, menu))
+			if (GUI.Button(new Rect(side * 0.1f, height * 0.1f, side * 1, height * 0.8f), string.Empty, menu))
 			{
 				Application.LoadLevel("MainMenu");
 			}
@@ -369,17 +369,17 @@ public class PlayerMovement7 : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		if ((int) start == (int) 0)
+		if (start == 0)
 		{
 			anim.SetBool("rocket", false);
 			anim.SetBool("jumping", false);
-			anim.SetFloat("speed", (float) 0);
+			anim.SetFloat("speed", 0);
 		}
-		if ((int) start == (int) 1)
+		if (start == 1)
 		{
 			if (controller.isGrounded)
 			{
-				anim.SetFloat("speed", (float) (double) (float) 2);
+				anim.SetFloat("speed", 2f);
 				anim.SetBool("rocket", false);
 				anim.SetBool("jumping", false);
 			}
@@ -389,7 +389,7 @@ public class PlayerMovement7 : MonoBehaviour
 				anim.SetBool("jumping", true);
 			}
 		}
-		if ((int) start == (int) 2)
+		if (start == 2)
 		{
 			anim.SetBool("winning", true);
 		}
@@ -400,7 +400,7 @@ public class PlayerMovement7 : MonoBehaviour
 	/// </summary>
 	public virtual void Playsound(int audionum)
 	{
-		if ((int) sounds == (int) 1)
+		if (sounds == 1)
 		{
 			audio.clip = audios[audionum];
 			audio.Play();
@@ -414,37 +414,37 @@ public class PlayerMovement7 : MonoBehaviour
 	{
 		spriteren.enabled = false;
 		emitter.emit = true;
-		start = (int) 4;
+		start = 4;
 		Playsound(3);
 		Debug.Log("Death");
-		yield return new WaitForSeconds((float) 1);
+		yield return new WaitForSeconds(1);
 		((Fading5) Fader.GetComponent(typeof(Fading5))).exp();
 	}
 	
 	public virtual void Changestart()
 	{
-		start = (int) 0;
+		start = 0;
 	}
 	
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 		if (hit.gameObject.tag == "Stop")
 		{
-			pause = (int) 1;
-			anim.SetFloat("speed", (float) 0);
+			pause = 1;
+			anim.SetFloat("speed", 0);
 			anim.SetBool("jumping", false);
 			anim.SetBool("rocket", false);
 		}
 		if (hit.gameObject.tag == "Death")
 		{
 			StartCoroutine(Death());
-			((Transform) hit.transform).SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+			hit.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		if (hit.gameObject.tag == "FallingDeath")
 		{
 			Debug.Log("FD");
 			// A fall death fades out at once with no effect.
-			start = (int) 4;
+			start = 4;
 			((Fading5) Fader.GetComponent(typeof(Fading5))).exp();
 		}
 		if (hit.gameObject.tag == "bullet")
@@ -456,16 +456,16 @@ public class PlayerMovement7 : MonoBehaviour
 		{
 			Playsound(5);
 			// Stomp bounce of 10; the enemy is told it was "Jumped".
-			vSpeed = (float) 10;
+			vSpeed = 10;
 			anim.SetBool("rocket", false);
 			hit.gameObject.SendMessage("Jumped", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		if (hit.gameObject.tag == "Finish")
 		{
 			Playsound(7);
-			start = (int) 2;
-			finished = (int) 1;
-			anim.SetInteger("sliding", (int) 0);
+			start = 2;
+			finished = 1;
+			anim.SetInteger("sliding", 0);
 			anim.SetBool("levelfinished", true);
 		}
 	}

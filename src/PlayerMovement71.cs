@@ -85,9 +85,9 @@ public class PlayerMovement71 : MonoBehaviour
         // The jump zone starts 4.5 columns in and is one column wide. Touch positions count from
         // the bottom-left, so this zone sits at the bottom while OnGUI draws its button in the
         // top-left coordinate space.
-        this.rect = new UnityEngine.Rect(side * 4.5f, height * 0.1f, (float) (this.side * 1), height * 0.8f);
-        this.rectslide = new UnityEngine.Rect(side * 3.4f, height * 0.1f, (float) (this.side * 1), height * 0.8f);
-        this.rectleft = new UnityEngine.Rect(side * 0.1f, height * 0.1f, (float) (this.side * 1), height * 0.8f);
+        this.rect = new UnityEngine.Rect(side * 4.5f, height * 0.1f, this.side * 1, height * 0.8f);
+        this.rectslide = new UnityEngine.Rect(side * 3.4f, height * 0.1f, this.side * 1, height * 0.8f);
+        this.rectleft = new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f);
         this.frameTimesArray = new UnityScript.Lang.Array();
         this.line = (LineRenderer) this.GetComponent(typeof(LineRenderer));
         // A missing preference counts as sound on. The value is static, so every instance shares
@@ -272,9 +272,9 @@ public class PlayerMovement71 : MonoBehaviour
     {
         if (this.start == 0)
         {
-	        if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, (float) (this.side * 1), height * 0.8f), "", menu))
+	        if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f), "", menu))
 	            Application.LoadLevel("MainMenu");
-	        if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", startbut))
+	        if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", startbut))
 	            { }
 	        return;
 		}
@@ -282,15 +282,15 @@ public class PlayerMovement71 : MonoBehaviour
         {
             if (this.delay == 3)
             {
-                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", boostbut))
+                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", boostbut))
                     {}
             }
             else
             {
-                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", jumpbut))
+                if (GUI.Button(new UnityEngine.Rect(side * 4.5f, height * 3.1f, this.side * 1, height * 0.8f), "", jumpbut))
                     {}
             }
-            if (GUI.Button(new UnityEngine.Rect(side * 3.4f, height * 3.1f, (float) (this.side * 1), height * 0.8f), "", slidebut))
+            if (GUI.Button(new UnityEngine.Rect(side * 3.4f, height * 3.1f, this.side * 1, height * 0.8f), "", slidebut))
                 {}
             if (GUI.Button(new UnityEngine.Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f),"", suicidebut))
                 this.StartCoroutine_Auto(this.Death());
@@ -303,7 +303,7 @@ public class PlayerMovement71 : MonoBehaviour
 			int check2 = PlayerPrefs.GetInt("levelunlock6");
 			if (check2 <= this.levelcheck)
 			    PlayerPrefs.SetInt("levelunlock6", this.levelunlock);
-			if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, (float) (this.side * 1), height * 0.8f), "", menu))
+			if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f), "", menu))
 		        Application.LoadLevel("MainMenu");
 			return;
         }

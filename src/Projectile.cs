@@ -28,7 +28,7 @@ public class Projectile : MonoBehaviour
         // it, giving a force of 200 units.
         Quaternion target = Quaternion.Euler(0, 0, UnityEngine.Random.Range(10, 170));
         Vector3 force = target * Vector3.down * 200;
-        this.transform.transform.rigidbody.AddForce(force);
+        this.transform.rigidbody.AddForce(force);
         this.Detect = false;
     }
 }

@@ -14,7 +14,7 @@ public class SimpleNailHazard : MonoBehaviour
     public void Awake()
     {
         this.Animation = (Animator) this.GetComponent(typeof(Animator));
-        this.child = (GameObject) this.transform.FindChild("Nail - low").gameObject;
+        this.child = this.transform.FindChild("Nail - low").gameObject;
     }
     public void Start()
     {
