@@ -98,8 +98,7 @@ public class PlayerMovement : MonoBehaviour
             this.framesSum = 0;
             for (int i = 1; i < this.frameTimesArray.length; ++i)
             {
-                float value2 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(this.frameTimesArray[i]);
-                this.framesSum += value2;
+                this.framesSum += Boo.Lang.Runtime.RuntimeServices.UnboxSingle(this.frameTimesArray[i]);
             }
         }
         this.avgFrameTime = this.framesSum / 29;
@@ -228,8 +227,7 @@ public class PlayerMovement : MonoBehaviour
 		}
         if (this.start == 2)
         {
-			int check2 = PlayerPrefs.GetInt("levelunlock1");
-			if (check2 <= this.levelcheck)
+			if (PlayerPrefs.GetInt("levelunlock1") <= this.levelcheck)
 			    PlayerPrefs.SetInt("levelunlock1", this.levelunlock);
             // Next level starts the fade and moves to state 5, so the finished GUI and the unlock
             // write stop.

@@ -107,7 +107,6 @@ public class PlayerMovement2 : MonoBehaviour {
 		}		
 
 	public void Update () {
-		bool lineShown = true;
 		Touchcheck();
 		if (start != 4)
 			frameCounter += 1;
@@ -116,15 +115,14 @@ public class PlayerMovement2 : MonoBehaviour {
 			framesSum = 0;
 			if (frameTimesArray.length == 30) {
             for (int i = 1; i < frameTimesArray.length; i++) {
-			float value = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(frameTimesArray[i]);
-            	framesSum += value;
+            	framesSum += Boo.Lang.Runtime.RuntimeServices.UnboxSingle(frameTimesArray[i]);
             }
         }
 			// Until the buffer holds 30 entries framesSum stays 0, so avgFrameTime is 0 and Move
 			// does not shift the player in those first frames.
 			avgFrameTime = framesSum / 29;
         // Hides the laser line four Updates after a shot shows it.
-        if (line.enabled == lineShown) {
+        if (line.enabled == true) {
 			seconds += 1;
 			if (seconds == 4) {
 				line.enabled = false;
@@ -256,10 +254,9 @@ public class PlayerMovement2 : MonoBehaviour {
 		}		
 		}
 		if (start == 2) {
-			int level2 = PlayerPrefs.GetInt("levelunlock2");
 			// Runs every GUI pass while finished, and only raises the saved unlock when the stored
 			// value is at most levelcheck.
-			if (level2 <= levelcheck) {
+			if (PlayerPrefs.GetInt("levelunlock2") <= levelcheck) {
 				PlayerPrefs.SetInt("levelunlock2", levelunlock);
 				}
 		if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), "",nextlevel)) {
@@ -368,8 +365,7 @@ public class PlayerMovement2 : MonoBehaviour {
 		}
 
 	public void Restart() {
-		GameObject[] gos;
-		gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
 		for (int i = 0 ; i < gos.Length ; i ++) {
 				gos[i].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);		
 			}

@@ -94,7 +94,6 @@ public class PlayerMovement3 : MonoBehaviour {
 
 
 	public void Update () {
-		bool lineShown = true;
 		// While dead, touches are not read, so jump and shoot stay false.
 		if (start != 4)
 			Touchcheck();
@@ -104,14 +103,13 @@ public class PlayerMovement3 : MonoBehaviour {
 		framesSum = 0;
 		if (frameTimesArray.length == 30) {
             for (int i = 1; i < frameTimesArray.length; i++) {
-			float value = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(frameTimesArray[i]);
-            	framesSum += value;
+            	framesSum += Boo.Lang.Runtime.RuntimeServices.UnboxSingle(frameTimesArray[i]);
             }
         }
         // Until 30 frame times are stored the sum stays 0, so avgFrameTime is 0 and the player
         // does not move.
         avgFrameTime = framesSum / 29;
-		if (line.enabled == lineShown) {
+		if (line.enabled == true) {
 			seconds += 1;
 			if (seconds == 4) {
 				line.enabled = false;
@@ -234,10 +232,9 @@ public class PlayerMovement3 : MonoBehaviour {
 		}		
 		}
 		if (start == 2) {
-			int level3 = PlayerPrefs.GetInt("levelunlock3");
 			// Repeats each GUI pass while finished; the save is raised only when the stored value
 			// is at most levelcheck.
-			if (level3 <= levelcheck) {
+			if (PlayerPrefs.GetInt("levelunlock3") <= levelcheck) {
 				PlayerPrefs.SetInt("levelunlock3", levelunlock);
 				}
 		if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side * 1, height * 0.8f), "",nextlevel)) {
@@ -346,10 +343,8 @@ public class PlayerMovement3 : MonoBehaviour {
 	/// the method are skipped.
 	/// </summary>
 	public void Restart() {
-		GameObject[] gos;
-		gos = GameObject.FindGameObjectsWithTag("Enemy");
-		GameObject[] buttons;
-		buttons = GameObject.FindGameObjectsWithTag("Button");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
 		for (int i = 0 ; i < gos.Length ; i ++) {
 				gos[i].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);		
 			}

@@ -89,7 +89,6 @@ public class PlayerMovement4 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool activeSelf = true;
 		// Runs first so that jump and shoot hold only the taps made this frame.
 		Triggercheck();
 		frameCounter++;
@@ -101,15 +100,14 @@ public class PlayerMovement4 : MonoBehaviour
 		{
 			for (int i = 1; i < frameTimesArray.length; i++)
 			{
-				float frameTime = RuntimeServices.UnboxSingle(frameTimesArray[i]);
-				framesSum += frameTime;
+				framesSum += RuntimeServices.UnboxSingle(frameTimesArray[i]);
 			}
 		}
 
 		avgFrameTime = framesSum / 19;
 
 		// The laser line stays visible for 10 Update calls after a shot.
-		if (line.enabled == activeSelf)
+		if (line.enabled == true)
 		{
 			seconds++;
 
@@ -189,8 +187,7 @@ public class PlayerMovement4 : MonoBehaviour
 
 			if (shoot)
 			{
-				RaycastHit ray;
-				ray = default(RaycastHit);
+				RaycastHit ray = default(RaycastHit);
 				Playsound(0);
 				// Mask 2048 is bit 11, so only objects on layer 11 can be hit within 30 units.
 				if (Physics.Raycast(transform.position, (Vector3)ForwardDirection, out ray, 30, 2048))
@@ -266,9 +263,7 @@ public class PlayerMovement4 : MonoBehaviour
 		{
 			// The saved unlock is written only when the stored value is not above levelcheck. This
 			// keeps it from overwriting progress saved further on.
-			int levelCheck = PlayerPrefs.GetInt("levelunlock3");
-
-			if (levelCheck <= levelcheck)
+			if (PlayerPrefs.GetInt("levelunlock3") <= levelcheck)
 			{
 				PlayerPrefs.SetInt("levelunlock3", levelunlock);
 			}
@@ -406,10 +401,8 @@ public class PlayerMovement4 : MonoBehaviour
 
 	public virtual void Restart()
 	{
-		GameObject[] go = null;
-		GameObject[] buttongo = null;
-		go = GameObject.FindGameObjectsWithTag("Enemy");
-		buttongo = GameObject.FindGameObjectsWithTag("Button");
+		GameObject[] go = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] buttongo = GameObject.FindGameObjectsWithTag("Button");
 
 		for (int i = 0; i < go.Length; i++)
 		{

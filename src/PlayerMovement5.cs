@@ -101,8 +101,7 @@ public class PlayerMovement5 : MonoBehaviour
         {
             for( int i = 1; i < frameTimesArray.length; ++i )
             {
-                float val = ((float)frameTimesArray[i]);
-                framesSum+=val;
+                framesSum += (float)frameTimesArray[i];
             }
         }
                 // Gravity and movement scale by this average instead of Time.deltaTime. framesSum
@@ -244,10 +243,9 @@ public class PlayerMovement5 : MonoBehaviour
         //Level completed - Menu and next level buttons
         if (start == 2)
         {
-            int l = PlayerPrefs.GetInt("levelunlock4");
             // The stored unlock only rises, and only when this level is not below the one already
             // reached.
-            if (l <= levelcheck) PlayerPrefs.SetInt("levelunlock4", levelunlock);
+            if (PlayerPrefs.GetInt("levelunlock4") <= levelcheck) PlayerPrefs.SetInt("levelunlock4", levelunlock);
             if (GUI.Button(new Rect(side * 4.5f, height * 3.1f, side*1, height* 0.8f), "", nextlevel))
             {
                 ((Fading4)Fader.GetComponent(typeof(Fading4))).next();

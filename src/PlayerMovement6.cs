@@ -185,8 +185,7 @@ public class PlayerMovement6 : MonoBehaviour
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
 			{
-				float t = RuntimeServices.UnboxSingle(frameTimesArray[frame]);
-				framesSum += t;
+				framesSum += RuntimeServices.UnboxSingle(frameTimesArray[frame]);
 			}
 		}
 		avgFrameTime = framesSum / 29;
@@ -402,8 +401,7 @@ public class PlayerMovement6 : MonoBehaviour
 		{
 			// Writes the unlock only when the stored value is no higher than levelcheck, so an
 			// unlock already further along is not lowered.
-			int rk = PlayerPrefs.GetInt("levelunlock5");
-			if (rk <= levelcheck)
+			if (PlayerPrefs.GetInt("levelunlock5") <= levelcheck)
 			{
 				PlayerPrefs.SetInt("levelunlock5", levelunlock);
 			}
@@ -569,10 +567,8 @@ public class PlayerMovement6 : MonoBehaviour
 	/// </summary>
 	public virtual void Restart()
 	{
-		GameObject[] Enemy = (GameObject[]) (null);
-		GameObject[] Red = (GameObject[]) (null);
-		Enemy = (GameObject[]) GameObject.FindGameObjectsWithTag("Enemy");
-		Red = (GameObject[]) GameObject.FindGameObjectsWithTag("Death");
+		GameObject[] Enemy = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] Red = GameObject.FindGameObjectsWithTag("Death");
 		for (int j = 0; j < Enemy.Length; ++j)
 		{
 			Enemy[j].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);

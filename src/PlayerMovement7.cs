@@ -160,8 +160,7 @@ public class PlayerMovement7 : MonoBehaviour
 		{
 			for (int frame = 1; frame < frameTimesArray.length; ++frame)
 			{
-				float t = RuntimeServices.UnboxSingle(frameTimesArray[frame]);
-				framesSum += t;
+				framesSum += RuntimeServices.UnboxSingle(frameTimesArray[frame]);
 			}
 		}
 		avgFrameTime = framesSum / 29;
@@ -318,8 +317,7 @@ public class PlayerMovement7 : MonoBehaviour
 		{
 			// The unlock is only written when the saved value is no higher than levelcheck, so it
 			// is never lowered.
-			int rk = PlayerPrefs.GetInt("levelunlock6");
-			if (rk <= levelcheck)
+			if (PlayerPrefs.GetInt("levelunlock6") <= levelcheck)
 			{
 				PlayerPrefs.SetInt("levelunlock6", levelunlock);
 			}
@@ -475,10 +473,8 @@ public class PlayerMovement7 : MonoBehaviour
 	/// </summary>
 	public virtual void Restart()
 	{
-		GameObject[] Enemy = (GameObject[]) (null);
-		GameObject[] Red = (GameObject[]) (null);
-		Enemy = (GameObject[]) GameObject.FindGameObjectsWithTag("Enemy");
-		Red = (GameObject[]) GameObject.FindGameObjectsWithTag("Death");
+		GameObject[] Enemy = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] Red = GameObject.FindGameObjectsWithTag("Death");
 		for (int j = 0; j < Enemy.Length; ++j)
 		{
 			Enemy[j].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);

@@ -134,7 +134,6 @@ public class PlayerMovement71 : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        const bool lineOn = true;
         // Input is ignored while dead.
         if (this.start != 4)
             this.Touchcheck();
@@ -149,14 +148,13 @@ public class PlayerMovement71 : MonoBehaviour
         {
             for (int i = 1; i < this.frameTimesArray.length; ++i)
             {
-                float value2 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(this.frameTimesArray[i]);
-                this.framesSum += value2;
+                this.framesSum += Boo.Lang.Runtime.RuntimeServices.UnboxSingle(this.frameTimesArray[i]);
             }
         }
         this.avgFrameTime = this.framesSum / 29;
         // The line renderer stays visible for four frames each time it is enabled, then turns
         // itself off.
-        if (this.line.enabled == lineOn)
+        if (this.line.enabled == true)
         {
             ++this.seconds;
             if (this.seconds == 4)
@@ -300,8 +298,7 @@ public class PlayerMovement71 : MonoBehaviour
         {
 			// Raises the stored unlock to levelunlock only while it is at or below levelcheck.
 			// This runs every GUI pass while finished.
-			int check2 = PlayerPrefs.GetInt("levelunlock6");
-			if (check2 <= this.levelcheck)
+			if (PlayerPrefs.GetInt("levelunlock6") <= this.levelcheck)
 			    PlayerPrefs.SetInt("levelunlock6", this.levelunlock);
 			if (GUI.Button(new UnityEngine.Rect(side * 0.1f, height * 0.1f, this.side * 1, height * 0.8f), "", menu))
 		        Application.LoadLevel("MainMenu");
@@ -441,10 +438,8 @@ public class PlayerMovement71 : MonoBehaviour
     /// </summary>
     public void Restart()
     {
-        GameObject[] bad = null;
-        GameObject[] bad2 = null;
-        bad = GameObject.FindGameObjectsWithTag("Enemy");
-        bad2 = GameObject.FindGameObjectsWithTag("Death");
+        GameObject[] bad = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] bad2 = GameObject.FindGameObjectsWithTag("Death");
         for (int i = 0; i < bad.Length; i++)
             bad[i].SendMessage("Restart", this.gameObject, SendMessageOptions.DontRequireReceiver);
         for (int i = 0; i < bad2.Length; i++)
