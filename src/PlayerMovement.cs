@@ -19,7 +19,7 @@ public class PlayerMovement : MonoBehaviour
     private float stopped;
     private object jCheck;
     private bool jump;
-    private int j;
+    private int jumpState;
     private int delay;
     private int finished;
     private ParticleEmitter emitter;
@@ -46,7 +46,7 @@ public class PlayerMovement : MonoBehaviour
     private int side;
     private int height;
     private int frameCounter;
-    private int go;
+    private int startSoundPlayed;
     private UnityScript.Lang.Array frameTimesArray;
     private float framesSum;
     private float avgFrameTime;
@@ -78,8 +78,8 @@ public class PlayerMovement : MonoBehaviour
     {
         if (this.jump)
             this.jump = false;
-        int tapCount2 = Input.touchCount;
-        for (int i = 0; i < tapCount2; i++)
+        int tapCount = Input.touchCount;
+        for (int i = 0; i < tapCount; i++)
         {
             Touch t = Input.GetTouch(i);
             if (this.rect.Contains(t.position) && t.phase == TouchPhase.Began)
@@ -115,16 +115,16 @@ public class PlayerMovement : MonoBehaviour
         if (this.start == 1)
         {
             this.stopped = 0;
-            if (this.go == 0)
+            if (this.startSoundPlayed == 0)
             {
                 this.Playsound(3);
-                this.go = 1;
+                this.startSoundPlayed = 1;
             }
             if (this.runSpeed != 14)
                 this.runSpeed = 14;
             if (this.controller.isGrounded)
             {
-                this.j = 1;
+                this.jumpState = 1;
                 this.jCheck = true;
                 this.delay = 0;
             }
@@ -133,13 +133,13 @@ public class PlayerMovement : MonoBehaviour
             if (!this.controller.isGrounded)
             {
                 this.transform.parent = null;
-                this.j = 2;
+                this.jumpState = 2;
                 if (this.delay <= 4)
                     ++this.delay;
             }
             if (this.jump)
             {
-                if (this.j == 1)
+                if (this.jumpState == 1)
                 {
                     this.vSpeed = this.jumpSpeed;
                     this.jump = false;
@@ -148,7 +148,7 @@ public class PlayerMovement : MonoBehaviour
                     this.delay = 5;
                 }
                 // One boost per airtime, at the fixed speed of djumpSpeed.
-                if (this.j == 2 && Boo.Lang.Runtime.RuntimeServices.ToBool(this.jCheck) && this.delay == 5)
+                if (this.jumpState == 2 && Boo.Lang.Runtime.RuntimeServices.ToBool(this.jCheck) && this.delay == 5)
                 {
                     this.Playsound(1);
                     this.anim.SetBool("rocket", true);
@@ -168,7 +168,7 @@ public class PlayerMovement : MonoBehaviour
         // jumps straight off.
         if (this.start == 3)
         {
-            this.j = 1;
+            this.jumpState = 1;
             // Setting stopped makes a later Stop hit during the same wait keep the player out of
             // state 3 again. Only state 1 resets it.
             this.stopped = 1;
@@ -300,7 +300,7 @@ public class PlayerMovement : MonoBehaviour
 		// is 0 enters the waiting state.
 		if (hit.gameObject.tag == "Stop")
 		{
-			this.j = 1;
+			this.jumpState = 1;
 		    this.anim.SetFloat("speed", 0);
 		    this.anim.SetBool("jumping", false);
 		    this.anim.SetBool("rocket", false);

@@ -16,7 +16,7 @@ public class PlayerMovement2 : MonoBehaviour {
 	private object jCheck;
 	private bool jump;
 	private bool shoot;
-	private int j;
+	private int jumpState;
 	private int delay;
 	private int finished;
 	private int pause;
@@ -56,7 +56,7 @@ public class PlayerMovement2 : MonoBehaviour {
 	private LineRenderer line;
     [System.NonSerialized]
 	public static int sounds;
-	private int go;
+	private int startSoundPlayed;
 	/// <summary>
 	/// Layer 11 only, so the value is 2048; the laser ray ignores every other layer.
 	/// </summary>
@@ -141,19 +141,19 @@ public class PlayerMovement2 : MonoBehaviour {
 			}
 		}
 		if (start == 1) {
-			if (go == 0) {
+			if (startSoundPlayed == 0) {
 				Playsound(6);
-				go = 1;
+				startSoundPlayed = 1;
 			}
 			runSpeed = 14;
 			if (controller.isGrounded) {
-				j = 1;
+				jumpState = 1;
 				jCheck = true;
 				delay = 0;
 			}
 			if (!controller.isGrounded) {
 				pause = 0;
-				j = 2;
+				jumpState = 2;
 				// Delay counts airborne frames and stops at 5; a ground jump sets it to 5 at once,
 				// so boost is ready straight away. Walking off an edge needs 5 airborne frames
 				// first.
@@ -162,12 +162,12 @@ public class PlayerMovement2 : MonoBehaviour {
 				}
 			}
 			if (jump) {
-				if (j == 1) {
+				if (jumpState == 1) {
 					vSpeed = jumpSpeed;
 					jump = false;
 					delay = 5;
 				}
-				if (j == 2) {
+				if (jumpState == 2) {
 					// jCheck is reset only on the ground, so there is one boost per time in the
 					// air, at 1.5 times jump speed, which is 28.5.
 					if (Boo.Lang.Runtime.RuntimeServices.ToBool(jCheck) && delay == 5) {

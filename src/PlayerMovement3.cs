@@ -16,7 +16,7 @@ public class PlayerMovement3 : MonoBehaviour {
 	private object jCheck;
 	private bool jump;
 	private bool shoot;
-	private int j;
+	private int jumpState;
 	private int delay;
 	private int finished;
 	public int levelcheck;
@@ -55,7 +55,7 @@ public class PlayerMovement3 : MonoBehaviour {
 	private LineRenderer line;
     [System.NonSerialized]
 	public static int sounds;
-	private int go;
+	private int startSoundPlayed;
 	
 	public void Awake() {
         anim = (Animator)GetComponent(typeof(Animator));
@@ -126,18 +126,18 @@ public class PlayerMovement3 : MonoBehaviour {
 			}
 		}
 		if (start == 1) {
-			if (go == 0) {
+			if (startSoundPlayed == 0) {
 				Playsound(6);
-				go = 1;
+				startSoundPlayed = 1;
 			}
 			runSpeed = 14;
 			if (controller.isGrounded) {
-				j = 1;
+				jumpState = 1;
 				jCheck = true;
 				delay = 0;
 			}
 			if (!controller.isGrounded) {
-				j = 2;
+				jumpState = 2;
 				// Delay counts airborne frames up to 5; a ground jump sets it to 5 at once, so the
 				// boost is ready immediately.
 				if (delay <= 4) {
@@ -145,12 +145,12 @@ public class PlayerMovement3 : MonoBehaviour {
 				}
 			}
 			if (jump) {
-				if (j == 1) {
+				if (jumpState == 1) {
 					vSpeed = jumpSpeed;
 					jump = false;
 					delay = 5;
 				}
-				if (j == 2) {
+				if (jumpState == 2) {
 					// jCheck is reset only when grounded, which allows one boost per time in the
 					// air, at 1.5 times jump speed, which is 28.5.
 					if (Boo.Lang.Runtime.RuntimeServices.ToBool(jCheck) && delay == 5) {

@@ -187,17 +187,17 @@ public class PlayerMovement4 : MonoBehaviour
 
 			if (shoot)
 			{
-				RaycastHit ray = default(RaycastHit);
+				RaycastHit hit = default(RaycastHit);
 				Playsound(0);
 				// Mask 2048 is bit 11, so only objects on layer 11 can be hit within 30 units.
-				if (Physics.Raycast(transform.position, (Vector3)ForwardDirection, out ray, 30, 2048))
+				if (Physics.Raycast(transform.position, (Vector3)ForwardDirection, out hit, 30, 2048))
 				{
 					line.SetPosition(0, GunMuzzle.transform.position);
 					// The beam is drawn level at the muzzle height and ends at the hit point's x.
-					line.SetPosition(1, new Vector2(ray.point.x, GunMuzzle.transform.position.y));
+					line.SetPosition(1, new Vector2(hit.point.x, GunMuzzle.transform.position.y));
 					line.enabled = true;
 					print("Laser");
-					ray.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
+					hit.transform.SendMessage("Zapped", gameObject, SendMessageOptions.DontRequireReceiver);
 					Playsound(4);
 				}
 				else
@@ -401,17 +401,17 @@ public class PlayerMovement4 : MonoBehaviour
 
 	public virtual void Restart()
 	{
-		GameObject[] go = GameObject.FindGameObjectsWithTag("Enemy");
-		GameObject[] buttongo = GameObject.FindGameObjectsWithTag("Button");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
 
-		for (int i = 0; i < go.Length; i++)
+		for (int i = 0; i < gos.Length; i++)
 		{
-			go[i].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
+			gos[i].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 
-		for (int i = 0; i < buttongo.Length; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			buttongo[i].SendMessage("CloseDoor", gameObject, SendMessageOptions.DontRequireReceiver);
+			buttons[i].SendMessage("CloseDoor", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -26,7 +26,7 @@ public class PlayerMovement5 : MonoBehaviour
     private CharacterController controller;
     private ParticleEmitter emitter;
     private bool jump;
-    private int j;
+    private int jumpState;
     private int delay;
     private int finished;
     private SpriteRenderer spriteren;
@@ -47,7 +47,7 @@ public class PlayerMovement5 : MonoBehaviour
     [System.NonSerialized]
     public static int sounds;
     private int frameCounter = 0;
-    private int go;
+    private int startSoundPlayed;
     private Array frameTimesArray;
     private float upperDeltaLimit = 0.018f;
     private float lowerDeltaLimit = 0.014f;
@@ -124,17 +124,17 @@ public class PlayerMovement5 : MonoBehaviour
         //Game playable, first jump can only be done at start
         if (start == 1)
         {
-            if (go == 0)
+            if (startSoundPlayed == 0)
             {
                 Playsound(3);
-                go=1;
+                startSoundPlayed=1;
             }
 
             runSpeed = 14;
             if (controller.isGrounded)
             {
                 // Touching ground restores the single air boost.
-                j = 1;
+                jumpState = 1;
                 jCheck = true;
                 delay = 0;
             }
@@ -143,7 +143,7 @@ public class PlayerMovement5 : MonoBehaviour
             {
                 // Leaving the ground detaches the hero from any obstacle it was parented to.
                 transform.parent = null;
-                j = 2;
+                jumpState = 2;
                 // delay counts frames in the air and stops at 5. A boost needs 5, so it unlocks
                 // after 5 airborne frames.
                 if (delay <= 4) delay++;
@@ -151,7 +151,7 @@ public class PlayerMovement5 : MonoBehaviour
 
             if (jump)
             {
-                if (j == 1)
+                if (jumpState == 1)
                 {
                     vSpeed = jumpSpeed;
                     jump = false;
@@ -160,7 +160,7 @@ public class PlayerMovement5 : MonoBehaviour
                 }
 
                 //Boost
-                if (j == 2 && jCheck is bool && (bool)jCheck && delay == 5)
+                if (jumpState == 2 && jCheck is bool && (bool)jCheck && delay == 5)
                 {
                     Playsound(1);
                     anim.SetBool("rocket", true);
@@ -179,7 +179,7 @@ public class PlayerMovement5 : MonoBehaviour
         //Collision with stopping state
         if (start == 3)
         {
-            j = 1;
+            jumpState = 1;
             // stopped stays 1 for the rest of the level, so only the first Stop hit enters state
             // 3.
             stopped = 1;
@@ -322,7 +322,7 @@ public class PlayerMovement5 : MonoBehaviour
         //Collision with obstacle
         if (hit.gameObject.tag == "Stop")
         {
-            j = 1;
+            jumpState = 1;
             delay = 0;
             anim.SetFloat("speed", 0.0f);
             anim.SetBool("jumping", false);

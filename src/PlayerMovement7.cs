@@ -473,15 +473,15 @@ public class PlayerMovement7 : MonoBehaviour
 	/// </summary>
 	public virtual void Restart()
 	{
-		GameObject[] Enemy = GameObject.FindGameObjectsWithTag("Enemy");
-		GameObject[] Red = GameObject.FindGameObjectsWithTag("Death");
-		for (int j = 0; j < Enemy.Length; ++j)
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] hazards = GameObject.FindGameObjectsWithTag("Death");
+		for (int j = 0; j < gos.Length; ++j)
 		{
-			Enemy[j].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
+			gos[j].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
-		for (int k = 0; k < Red.Length; ++k)
+		for (int k = 0; k < hazards.Length; ++k)
 		{
-			Red[k].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
+			hazards[k].SendMessage("Restart", gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -438,11 +438,11 @@ public class PlayerMovement71 : MonoBehaviour
     /// </summary>
     public void Restart()
     {
-        GameObject[] bad = GameObject.FindGameObjectsWithTag("Enemy");
-        GameObject[] bad2 = GameObject.FindGameObjectsWithTag("Death");
-        for (int i = 0; i < bad.Length; i++)
-            bad[i].SendMessage("Restart", this.gameObject, SendMessageOptions.DontRequireReceiver);
-        for (int i = 0; i < bad2.Length; i++)
-            bad2[i].SendMessage("Restart", this.gameObject, SendMessageOptions.DontRequireReceiver);
+        GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] hazards = GameObject.FindGameObjectsWithTag("Death");
+        for (int i = 0; i < gos.Length; i++)
+            gos[i].SendMessage("Restart", this.gameObject, SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i < hazards.Length; i++)
+            hazards[i].SendMessage("Restart", this.gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

@@ -26,8 +26,8 @@ public class Projectile : MonoBehaviour
     {
         // Picks a random angle between 10 and 170 degrees around Z and turns the downward push by
         // it, giving a force of 200 units.
-        Quaternion target = Quaternion.Euler(0, 0, UnityEngine.Random.Range(10, 170));
-        Vector3 force = target * Vector3.down * 200;
+        Quaternion rotation = Quaternion.Euler(0, 0, UnityEngine.Random.Range(10, 170));
+        Vector3 force = rotation * Vector3.down * 200;
         this.transform.rigidbody.AddForce(force);
         this.Detect = false;
     }
