@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using UnityEngine;
 
 /// <summary>
@@ -36,7 +35,7 @@ public class NailHazard : MonoBehaviour
     /// </summary>
     public void Zapped(GameObject source)
     {
-        UnityEngine.Debug.Log("i'm Hot!");
+        Debug.Log("i'm Hot!");
         this.col.enabled = false;
         this.Animation.SetInteger("Death", 1);
         this.child.collider.enabled = false;

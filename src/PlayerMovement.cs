@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Collections;
 using UnityEngine;
 
@@ -222,7 +221,7 @@ public class PlayerMovement : MonoBehaviour
                     {}
             }
             if (GUI.Button(new UnityEngine.Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f),"", suicidebut))
-                this.StartCoroutine_Auto(this.Death());
+                this.StartCoroutine(this.Death());
 		    return;
 		}
         if (this.start == 2)
@@ -286,7 +285,7 @@ public class PlayerMovement : MonoBehaviour
         this.emitter.emit = true;
         this.start = 4;
         this.Playsound(2);
-        UnityEngine.Debug.Log("Death");
+        Debug.Log("Death");
         yield return new WaitForSeconds(1);
         ((Fading1) this.Fader.GetComponent(typeof(Fading1))).exp();
     }
@@ -310,12 +309,12 @@ public class PlayerMovement : MonoBehaviour
 		}
 		if (hit.gameObject.tag == "FallingDeath")
 		{
-			UnityEngine.Debug.Log("FD");
+			Debug.Log("FD");
 			this.start = 4;
 		    ((Fading1) this.Fader.GetComponent(typeof(Fading1))).exp();
 		}
 		if (hit.gameObject.tag == "Death")
-		    this.StartCoroutine_Auto(this.Death());
+		    this.StartCoroutine(this.Death());
 		if (hit.gameObject.tag == "Finish")
 		{
 		    this.Playsound(4);

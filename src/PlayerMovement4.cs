@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Player controller whose start field drives three states: 0 waits for the first tap, 1 runs and

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Player controller for a runner level; the character runs on its own and on-screen buttons drive

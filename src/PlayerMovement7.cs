@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Same controller for another level, but with no laser: shoot is never set by touch, and there is

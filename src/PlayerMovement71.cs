@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Collections;
 using UnityEngine;
 
@@ -291,7 +290,7 @@ public class PlayerMovement71 : MonoBehaviour
             if (GUI.Button(new UnityEngine.Rect(side * 3.4f, height * 3.1f, this.side * 1, height * 0.8f), "", slidebut))
                 {}
             if (GUI.Button(new UnityEngine.Rect(side * 0.25f, height * 0.2f, side * 0.3f, height * 0.4f),"", suicidebut))
-                this.StartCoroutine_Auto(this.Death());
+                this.StartCoroutine(this.Death());
 		    return;
 		}
         if (this.start == 2)
@@ -376,7 +375,7 @@ public class PlayerMovement71 : MonoBehaviour
         this.emitter.emit = true;
         this.start = 4;
         this.Playsound(3);
-        UnityEngine.Debug.Log("Death");
+        Debug.Log("Death");
         yield return new WaitForSeconds(1);
         ((Fading51) this.Fader.GetComponent(typeof(Fading51))).exp();
     }
@@ -399,21 +398,21 @@ public class PlayerMovement71 : MonoBehaviour
 		}
 		if (hit.gameObject.tag == "Death")
 		{
-		    this.StartCoroutine_Auto(this.Death());
+		    this.StartCoroutine(this.Death());
 			// The hazard is told it was hit, so it can play its own death. A receiver is optional.
 			hit.transform.SendMessage("Zapped", this.gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		if (hit.gameObject.tag == "FallingDeath")
 		{
-			UnityEngine.Debug.Log("FD");
+			Debug.Log("FD");
 			// A fall death skips the particle effect and fades right away.
 			this.start = 4;
 		    ((Fading51) this.Fader.GetComponent(typeof(Fading51))).exp();
 		}
         if (hit.gameObject.tag == "bullet")
         {
-            this.StartCoroutine_Auto(this.Death());
-            UnityEngine.Object.Destroy(hit.gameObject);
+            this.StartCoroutine(this.Death());
+            Destroy(hit.gameObject);
         }
         if (hit.gameObject.tag == "Enemy")
 		{
